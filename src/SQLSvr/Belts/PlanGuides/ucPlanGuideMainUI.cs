@@ -1,0 +1,136 @@
+using System.Windows.Forms;
+using Quest.Tuning.SQLSvr.Common;
+
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraGrid.CardDefaultStyle;
+
+using Quest.Tuning.Common;
+using Quest.Tuning.SQLSvr.TuneableOptions;
+using ActiproSoftware.UIStudio.Dock;
+using Preferrences = Quest.Tuning.SQLSvr.PlanGuide.Preferences;
+using Quest.Tuning.SQLSvr.Business.SQLLab;
+using Quest.Tuning.SQLSvr.SQLLab;
+using Microsoft.Win32;
+
+
+
+using Quest.Tuning.Common.Business;
+using Quest.Lib.SQLToPlan;
+
+using Quest.Tuning.Common;
+using Quest.Tuning.Common.Utility;
+using Quest.Tuning.Common.Constants;
+using Quest.Tuning.Common.Integration;
+using Quest.Tuning.Common.Business.History;
+using Quest.Tuning.MessageBox;
+using Quest.Tuning.SQLSvr.SQLLab;
+using Quest.Tuning.SQLSvr.Business.SQLLab;
+using Quest.Tuning.SQLSvr.Business.Common;
+using Quest.Tuning.SQLSvr.TuneableOptions;
+
+using Quest.Tuning.SQLSvr.Common;
+using Quest.Tuning.SQLSvr.Common.Utility;
+
+using ActiproSoftware.SyntaxEditor;
+using Quest.Tuning.SQLSvr.PlanCompare;
+using System.ComponentModel;
+using Quest.Tuning.Common.Resources;
+namespace Quest.Tuning.SQLSvr.PlanGuide
+{
+    public partial class ucPlanGuideMainUI : AsyncOnSizeChangedBaseXtraUserControl
+    {
+        private const string C_SplitPoint = ".";
+        private Quest.Tuning.SQLSvr.Common.TSqlsvrCommon.TActionScope CurrentScope;
+        private PlanGuide CurrentDisplayPlanGuide;
+        private TMgrPlanGuideUItoUIAction CurrentPlanGuideAction;
+        private DevExpress.XtraBars.BarButtonItem btnShowCaptionMain;
+
+        public ucPlanGuideMainUI()
+        {
+            hpPGMain = new HelpProvider();
+            CurrentScope = Quest.Tuning.SQLSvr.Common.TSqlsvrCommon.TActionScope.ALL;
+            InitializeComponent();
+            RegEvent();
+            if (!DesignMode && LicenseManager.UsageMode != LicenseUsageMode.Designtime)
+            {
+                btnShowCaptionMain = TCommonPopupActions.ToolBar.AttachShowCaptionMenuItem(barMgr);
+
+            }
+        }
+
+        public event delegate_Void_bool ChangeTab;
+        public event delegate_Void SetResultDataSource;
+        public event delegate_Void UpdateRunResultHeader;
+        public event TGenaeralProcToClose UpdateAnyJobInProcess;
+        public event TGeneralProcInUI FExecuteInUIToUserControl;
+
+
+        #region save and load layout file
+        //Layout file
+        private static string layoutFile_DockMgr = "MgrPlanGuideDockManager.xml";
+        private static string layoutFile_BarMgr = "MgrPlanGuideBarMgr.xml";
+        private static string layoutFile_ucPlan = "MgrPlanGuideucPlan.xml";
+        private static string layoutFile_ucSQLTextBar = "MgrPlanGuideucSQLTextBar.xml";
+        public void SaveLayout()
+        {
+            Quest.Tuning.Common.SaveLoadLayout.SaveDockManager(this.dockManager1, layoutFile_DockMgr);
+            Quest.Tuning.Common.SaveLoadLayout.SaveBarManager(this.barMgr, layoutFile_BarMgr);
+            ucPlanGiudesGrid.SaveLayout();
+            ucPGDetailInfo.SaveLayout();
+
+        }
+        public void LoadLayout()
+        {
+            Quest.Tuning.Common.SaveLoadLayout.LoadDockManager(rsLayout.ResourceManager, this.dockManager1, layoutFile_DockMgr);
+            Quest.Tuning.Common.SaveLoadLayout.LoadBarManager(rsLayout.ResourceManager, this.barMgr, layoutFile_BarMgr);
+            TCommonPopupActions.ToolBar.RefreshShowCaptionState(btnShowCaptionMain, btnDrop.Links[0]);
+
+            ucPlanGiudesGrid.LoadLayout();
+            ucPGDetailInfo.LoadLayout();
+        }
+
+        public void ResetDefaultLayout()
+        {
+            SaveLoadLayout.DeleteLayout(layoutFile_DockMgr);
+            SaveLoadLayout.DeleteLayout(layoutFile_BarMgr);
+            ucPlanGuidGrid.ResetDefaultLayout();
+            ucPlanGuideDetailInfo.ResetDefaultLayout();
+
+            SaveLoadLayout.DeleteLayout(layoutFile_ucSQLTextBar);
+
+            ucOperationPGResult.ResetLayout();
+        }
+
+        private void RegEvent()
+        {
+
+            ucPlanGiudesGrid.OnFocusedRowChanged += new FocusedRowChanged(ucPlanGiudesGrid_OnFocusedRowChanged);
+            ucPlanGiudesGrid.On_EnableCurrentPlanGuide += new ChangeStatus(ucPlanGiudesGrid_On_EnableCurrentPlanGuide);
+            ucPlanGiudesGrid.On_DisableCurrentPlanGuide += new ChangeStatus(ucPlanGiudesGrid_On_DisableCurrentPlanGuide);
+            ucPlanGiudesGrid.ClearAllMessage += new FocusedRowChanged(DetailClearAllMessage);
+            PlanGuidGuid.CloseFilterPlanel += new DelegateVoidBool(UpdateShowFilterPanelButton);
+            ucPGDetailInfo.OnAction += new TGenaraProcEngine(ucPGDetailInfo_OnAction);
+        }
+
+        private void InitHelp()
+        {
+            hpPGMain.HelpNamespace = TSqlsvrCommon.GetSqlHelpFile();
+            THelpFile.AssignHelpTopic(hpPGMain, this, HelpTopics.PlanGuide);
+            THelpFile.AssignHelpTopic(hpPGMain, tlwGrid, HelpTopics.PlanGuide);
+            THelpFile.AssignHelpTopic(hpPGMain, ucPlanGiudesGrid, HelpTopics.PlanGuide);
+            THelpFile.AssignHelpTopic(hpPGMain, tlwSQLText, HelpTopics.PGQueryText);
+            THelpFile.AssignHelpTopic(hpPGMain, sql_QueryText, HelpTopics.PGQueryText);
+            THelpFile.AssignHelpTopic(hpPGMain, tlwPlanGuideDetail, HelpTopics.PGDetail);
+            THelpFile.AssignHelpTopic(hpPGMain, ucPGDetailInfo, HelpTopics.PGDetail);
+
+        }
+
+        #endregion save and load layout file
+    }
+}
