@@ -680,5 +680,24 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 return ResourceManager.GetString("WithOutPremission", resourceCulture);
             }
         }
+    
+        
+        internal static string OK_Button {
+            get {
+                return ResourceManager.GetString("OK_Button", resourceCulture);
+            }
+        }
+        
+        internal static string Cancel_Button {
+            get {
+                return ResourceManager.GetString("Cancel_Button", resourceCulture);
+            }
+        }
+        
+        internal static string Close_Button {
+            get {
+                return ResourceManager.GetString("Close_Button", resourceCulture);
+            }
+        }
     }
 }

@@ -175,7 +175,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         private static PathValidateResult FileNameValidattion(string aPathString, out string aErrMsg)
         {
             aErrMsg = null;
-            if (Path.HasExtension(aPathString))
+            if (aPathString.IndexOfAny(Path.GetInvalidPathChars()) >= 0 || Path.HasExtension(aPathString))
             {
 
                 char[] InvalidFileNameChars = Path.GetInvalidFileNameChars();
@@ -299,6 +299,21 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             {
                 ds = System.IO.Directory.GetAccessControl(aPath);
             }
+            catch (PlatformNotSupportedException)
+            {
+                // No access rules on this platform: the folder is readable when its entries can be read.
+                try
+                {
+                    Directory.GetFileSystemEntries(aPath);
+                    aEorrMsg = null;
+                    return true;
+                }
+                catch (Exception e)
+                {
+                    aEorrMsg = string.Format(rsString.WithOutPremission, aPath) + " " + e.Message;
+                    return false;
+                }
+            }
             catch (Exception e)
             {
                 aEorrMsg = e.Message;
@@ -373,9 +388,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         /// <returns></returns>        
         public static PathValidateResult GetPath(string aPathString, out string aErrMsg, out string aPath)
         {
-            if (aPathString.Contains("\\"))
+            if (aPathString.Contains(Path.DirectorySeparatorChar.ToString()))
             {
-                int index = aPathString.LastIndexOf("\\");
+                int index = aPathString.LastIndexOf(Path.DirectorySeparatorChar);
                 aErrMsg = null;
                 aPath = aPathString.Remove(index);
                 return PathValidateResult.NoErrorWarn;
@@ -392,9 +407,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private static string GetFileName(string aPathString)
         {
-            if (aPathString.Contains("\\"))
+            if (aPathString.Contains(Path.DirectorySeparatorChar.ToString()))
             {
-                int index = aPathString.LastIndexOf("\\");
+                int index = aPathString.LastIndexOf(Path.DirectorySeparatorChar);
                 return aPathString.Remove(0, index + 1);
             }
             else

@@ -1,7 +1,6 @@
 using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
 using Quest.Tuning.Preferences;
 using Quest.Tuning.SQLSvr.Common;
-using Quest.Tuning.SQLSvr.SQLLab.Common;
 using SSParameterKey = Quest.Tuning.Preferences.TParaBase.SSParameterKey;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide.Preferences
@@ -103,7 +102,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide.Preferences
         {
             FAutoValidatePG = new Quest.Tuning.Preferences.TParaBase.ChkProp(C_AutoValidatePlanGuide, TConnectionManager.GetBolParameterValue(SSParameterKey.PgAutoValidate));
             FDefaultHightlightRGB = TConnectionManager.GetStrParameterValue(SSParameterKey.PgHightlightColor);
+            if (FDefaultHightlightRGB == string.Empty) FDefaultHightlightRGB = C_Plan_Guide_DefaultColor;
             FPGPrefix = TConnectionManager.GetStrParameterValue(SSParameterKey.PgDefaultprefixname);
+            if (FPGPrefix == string.Empty) FPGPrefix = C_Plan_Guide_Prefix;
             FShowFilterPanel = TConnectionManager.GetStrParameterValue(SSParameterKey.ShowFilterPanel);
             FHighLightSQL = TConnectionManager.GetStrParameterValue(SSParameterKey.PgHighLightSQL);
         }

@@ -25,30 +25,6 @@ using StringFormat = System.Drawing.StringFormat;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
-    public enum TAction
-    {
-        Migrate,
-        MigrateAll,
-        EnablePG,
-        EnableAllPG,
-        DisablePG,
-        DisableAllPG,
-        DeletePG,
-        DeleteAllPG,
-        Import,
-        Export,
-        ExportAll,
-        GetPlanGuideDLLScript,
-        ModifySession,
-        ValidatePG,
-        ValidateAllPG
-    }
-    public enum TActionForExistPGS
-    {
-        Skip,
-        Replace
-    }
-
     public class ucOperationPGResult : BaseXtraUserControl
     {
         #region Constant

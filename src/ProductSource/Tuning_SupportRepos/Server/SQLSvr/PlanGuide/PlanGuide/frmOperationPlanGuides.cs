@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 using Quest.Tuning.SQLSvr.SQLLab;
-using Common = Quest.Tuning.SQLSvr.Common;
+using Common = Quest.Tuning.SQLSvr.PlanGuide;
 using Quest.Tuning.SQLSvr.Business.Common;
 using Quest.Tuning.SQLSvr.Business.Common.PerformanceImpact;
 using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
