@@ -2,22 +2,22 @@ using System.Collections.Generic;
 
 namespace Quest.Tuning.Common.Business.Concurrent
 {
-    /// <summary>What a concurrency search asks for.</summary>
+    /// <summary>What a concurrency search asks for (see TConcurrentRules; the meanings are those the mid UIs rely on).</summary>
     public enum ConcurrentAction
     {
-        /// <summary>Is the action allowed? Nothing is registered.</summary>
-        CA_Action_Only_Check,
-        /// <summary>Register the action as running when it is allowed.</summary>
+        /// <summary>May the action start? Only asks: Allow or NotAllow (button states, the progress check, synchronous actions).</summary>
         CA_Action_Start,
-        /// <summary>Release the registered action.</summary>
+        /// <summary>Checks the action before a job is sent and, when every key allows it, registers the job until CA_Release_Query: Allow or NotAllow.</summary>
+        CA_Action_Only_Check,
+        /// <summary>Releases the job registered for the action on the keys.</summary>
         CA_Release_Query,
-        /// <summary>Is any job registered under the key?</summary>
+        /// <summary>Does a running job keep the action from the keys? Only asks: Pass or SearchDone.</summary>
         MonitorObj_Queue,
-        /// <summary>Check at plan guide level: the session's plan guides being read or written are reported.</summary>
+        /// <summary>A check at plan guide level that PlanGuideCommon.Concurrent repeats while the guides are being read or written.</summary>
         CanSubmitSearchingByPGLevel
     }
 
-    /// <summary>The answer of a concurrency search.</summary>
+    /// <summary>The answer of a concurrency search, overall and for each searching object.</summary>
     public enum ConcurrentSearchingRtn
     {
         NotHit,
@@ -33,31 +33,35 @@ namespace Quest.Tuning.Common.Business.Concurrent
         PGWritable_HITTING
     }
 
-    /// <summary>How the key of a concurrency object matches a registered one.</summary>
+    /// <summary>How keys match: the parts compared exactly, a shorter key (a session) matching the longer keys that start with it (its plan guides).</summary>
     public enum TObjectMatchStyle
     {
-        ExactMatch,
-        PrefixMatch
+        ExactMatch
     }
 
-    /// <summary>A job on an object: the object's key, the action and its status.</summary>
+    /// <summary>The running jobs that the status bar counts for a key.</summary>
+    public class ConcurrentSummary
+    {
+    }
+
+    /// <summary>A job on an object: the object's key, the job's actions and its status.</summary>
     public class TConcurrentObj
     {
         public TConcurrentObj(List<string> aKeys, object aAction, object aStatus)
         {
             Keys = aKeys;
-            Action = aAction;
+            Action = aAction as List<object> ?? new List<object> { aAction };
             Status = aStatus;
         }
 
         public List<string> Keys { get; }
 
-        public object Action { get; set; }
+        public List<object> Action { get; }
 
         public object Status { get; }
     }
 
-    /// <summary>A concurrency search for one object and the rule's answer for it.</summary>
+    /// <summary>A concurrency search for one object and the rules' answer for it.</summary>
     public class TConcurrentSearchingObj
     {
         public TConcurrentSearchingObj(TConcurrentObj aConcurrentObj, ConcurrentAction aConcurrentAction)

@@ -4,7 +4,6 @@ using System.Xml;
 using Quest.Tuning.Common;
 using Quest.Tuning.Common.Business;
 using Quest.Tuning.Common.Business.DebugLog;
-using Quest.Tuning.Common.Business.DataReposity.olap.reports;
 using Quest.Tuning.SQLSvr.Common;
 using Quest.Tuning.SQLSvr.Business.Common;
 
