@@ -160,7 +160,7 @@ namespace DevExpress.XtraBars
             {
                 return base.CreateToolItem(aLink, aInMenu);
             }
-            Panel tmpPanel = new Panel();
+            Panel tmpPanel = new FixedPanel();
             Label tmpLabel = new Label();
             tmpLabel.AutoSize = true;
             tmpLabel.Dock = DockStyle.Left;
@@ -193,10 +193,20 @@ namespace DevExpress.XtraBars
             }
             Label tmpLabel = (Label)tmpHost.Control.Controls[1];
             tmpLabel.Text = PaintStyle == BarItemPaintStyle.Standard ? "" : aLink.Caption;
-            tmpHost.Width = Width + tmpLabel.PreferredWidth;
+            tmpHost.Control.Width = Width + tmpLabel.PreferredWidth;
+            tmpHost.Width = tmpHost.Control.Width;
             tmpHost.Enabled = Enabled;
             tmpHost.Visible = Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
             tmpHost.ToolTipText = SuperTip != null && !SuperTip.IsEmpty ? SuperTip.GetText() : Hint;
+        }
+    }
+
+    /// <summary>A panel whose preferred size is its size (so a ToolStrip keeps the width given to an editor).</summary>
+    internal class FixedPanel : Panel
+    {
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return Size;
         }
     }
 
@@ -553,6 +563,7 @@ namespace DevExpress.XtraBars
     public class BarManager : Component, ISupportInitialize
     {
         private Control FForm;
+        private bool FInitializing;
 
         public BarManager()
         {
@@ -586,10 +597,12 @@ namespace DevExpress.XtraBars
 
         void ISupportInitialize.BeginInit()
         {
+            FInitializing = true;
         }
 
         void ISupportInitialize.EndInit()
         {
+            FInitializing = false;
             LayoutBars();
         }
 
@@ -601,6 +614,10 @@ namespace DevExpress.XtraBars
         /// <summary>Moves every bar into the dock control of its side (making one on Form if there is none) and sizes the dock controls to their bars.</summary>
         internal void LayoutBars()
         {
+            if (FInitializing)
+            {
+                return;
+            }
             foreach (Bar tmpBar in Bars)
             {
                 DockStyle tmpDock = ToDock(tmpBar.DockStyle);

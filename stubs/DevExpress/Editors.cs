@@ -15,8 +15,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum ButtonPredefines { Ellipsis, Close, Right, Left, Up, Down, OK, Plus, Minus, Undo, Redo, Search, Clear, Glyph, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, Delete, DropDown }
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, UltraFlat, Style3D, Office2003 }
+    public enum ButtonPredefines { Ellipsis, Glyph, Combo }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum PopupCloseMode { Normal, Cancel, Immediate, CloseUpKey, ButtonClick }
 
@@ -343,7 +343,7 @@ namespace DevExpress.XtraEditors
 {
     public enum HighlightStyle { Default, Standard, Skinned }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
-    public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
+    public enum ImageLocation { Default, MiddleCenter, MiddleLeft }
 
     public class XtraForm : Form
     {

@@ -216,7 +216,10 @@ namespace DevExpress.XtraGrid.Columns
 
         protected override void Dispose(bool disposing)
         {
-            View?.Columns.Remove(this);
+            if (disposing)
+            {
+                View?.Columns.Remove(this);
+            }
             base.Dispose(disposing);
         }
     }
@@ -528,10 +531,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (SortInfo.Count > 0)
             {
-                List<int> tmpSorted = new List<int>(FRows);
-                tmpSorted.Sort((a, b) => CompareRows(a, b, FRows));
-                FRows.Clear();
-                FRows.AddRange(tmpSorted);
+                FRows.Sort(CompareRows);
             }
             HashSet<object> tmpShown = new HashSet<object>(SameObject.Instance);
             foreach (int tmpIndex in FRows)
@@ -548,7 +548,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        private int CompareRows(int a, int b, List<int> aOrder)
+        private int CompareRows(int a, int b)
         {
             foreach (GridColumnSortInfo tmpInfo in SortInfo)
             {
@@ -558,7 +558,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     return tmpInfo.SortOrder == ColumnSortOrder.Descending ? -tmpResult : tmpResult;
                 }
             }
-            return aOrder.IndexOf(a) - aOrder.IndexOf(b);
+            return a - b;
         }
 
         internal void SortBy(GridColumn aColumn)
@@ -1059,7 +1059,10 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 
         protected override void Dispose(bool disposing)
         {
-            OwnerBand?.Columns.Remove(this);
+            if (disposing)
+            {
+                OwnerBand?.Columns.Remove(this);
+            }
             base.Dispose(disposing);
         }
     }

@@ -7,40 +7,26 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.CardDefaultStyle;
 
 using Quest.Tuning.Common;
-using Quest.Tuning.SQLSvr.TuneableOptions;
 using ActiproSoftware.UIStudio.Dock;
 using Preferrences = Quest.Tuning.SQLSvr.PlanGuide.Preferences;
-using Quest.Tuning.SQLSvr.Business.SQLLab;
 using Quest.Tuning.SQLSvr.SQLLab;
 using Microsoft.Win32;
 
 
 
 using Quest.Tuning.Common.Business;
-using Quest.Lib.SQLToPlan;
 
 using Quest.Tuning.Common;
-using Quest.Tuning.Common.Utility;
-using Quest.Tuning.Common.Constants;
-using Quest.Tuning.Common.Integration;
-using Quest.Tuning.Common.Business.History;
 using Quest.Tuning.MessageBox;
 using Quest.Tuning.SQLSvr.SQLLab;
-using Quest.Tuning.SQLSvr.Business.SQLLab;
 using Quest.Tuning.SQLSvr.Business.Common;
-using Quest.Tuning.SQLSvr.TuneableOptions;
 
 using Quest.Tuning.SQLSvr.Common;
-using Quest.Tuning.SQLSvr.Common.Utility;
 
 using ActiproSoftware.SyntaxEditor;
-using Quest.Tuning.SQLSvr.PlanCompare;
 using System.ComponentModel;
-using Quest.Tuning.Common.Resources;
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
     public partial class ucPlanGuideMainUI : AsyncOnSizeChangedBaseXtraUserControl

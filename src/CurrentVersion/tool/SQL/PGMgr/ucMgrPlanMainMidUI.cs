@@ -1401,6 +1401,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     frmBackUpFile lDelWarnDialog = new frmBackUpFile(rsString.DeleteAllPlanGuideHeaderWarning,
                                                                     lRBMessage,
                                                                     lRelatedPGesion.PlanGuides.Count > 0);
+                    lDelWarnDialog.SetDataSource(lRelatedPGesion);
                     DialogResult lUserOption = lDelWarnDialog.ShowDialog();
 
                     //Delete all only when select Yes button

@@ -7,13 +7,9 @@ using System.Text;
 using System.Windows.Forms;
 using Quest.Tuning.Common.Business;
 using Quest.Tuning.Common.Business.Concurrent;
-using Quest.Tuning.Common.Business.SqlCapture;
 using Quest.Tuning.SQLSvr.Common;
-using Quest.Tuning.SQLSvr.Common.Business;
 using Quest.Tuning.MessageBox;
 using DevExpress.XtraBars;
-using Quest.Tuning.UiHelpers;
-using Quest.Tuning.SQLSvr.Business.Common.Pool;
 using Quest.Tuning.Preferences;
 using Quest.Tuning.Common;
 using Quest.Tuning.SQLSvr.SQLLab;
@@ -384,6 +380,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         }
         #endregion
         #region Method
+        private void InitializeController()
+        {
+            FMgrPlanGuideController = TPlanGuideController.GetMgrPlanGuideController(ExecuteInUI);
+            ExecuteInController = FMgrPlanGuideController.ProcessUIRequest;
+            ExecuteInController_Dispatcher = FMgrPlanGuideController.ProcessUIRequest_Dispatcher;
+        }
         public void SaveLayout()
         {
             Action_Broadcast(TMgrPlanGuideUItoUIAction.SaveLayouts, null);

@@ -2,12 +2,12 @@ using System;
 using System.Windows.Forms;
 
 using Quest.Tuning.SQLSvr.SQLLab;
-using Common = Quest.Tuning.SQLSvr.PlanGuide;
 using Quest.Tuning.SQLSvr.Business.Common;
 using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
+    using Common = Quest.Tuning.SQLSvr.PlanGuide;
 
     partial class frmOperationPlanGuides
     {
@@ -58,13 +58,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmOperationPlanGuides));
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOk = new DevExpress.XtraEditors.SimpleButton();
-            this.ucOper = new PlanGuide.ucOperationPG();
+            this.ucOper = new ucOperationPG();
             this.tabControlMGPlanGuide = new DevExpress.XtraTab.XtraTabControl();
             this.tabMGDefault = new DevExpress.XtraTab.XtraTabPage();
             this.okPlanControl = new DevExpress.XtraEditors.PanelControl();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.tabMGPGResult = new DevExpress.XtraTab.XtraTabPage();
-            this.ucOperationPGResult = new PlanGuide.ucOperationPGResult();
+            this.ucOperationPGResult = new ucOperationPGResult();
             this.CloseControl = new DevExpress.XtraEditors.PanelControl();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.btnClose = new DevExpress.XtraEditors.SimpleButton();
