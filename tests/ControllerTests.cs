@@ -19,7 +19,7 @@ namespace PlanGuideManager.Tests
         private static readonly string FData = CopySampleData();
         private static readonly BlockingCollection<Tuple<TCommandWithCallerID, object>> FReceived = new BlockingCollection<Tuple<TCommandWithCallerID, object>>();
         private static readonly ManualResetEventSlim FGate = new ManualResetEventSlim(true);
-        private static readonly TPlanGuideController FController = TPlanGuideController.GetMgrPlanGuideController((aCommand, aData) =>
+        private static readonly TPlanGuideController FController = NewController((aCommand, aData) =>
         {
             FGate.Wait();
             FReceived.Add(Tuple.Create((TCommandWithCallerID)aCommand, aData));
@@ -29,6 +29,12 @@ namespace PlanGuideManager.Tests
         public ControllerTests()
         {
             TSqlServerFactory.DataFolder = FData;
+        }
+
+        private static TPlanGuideController NewController(TExecuteInUI aExecuteInUI)
+        {
+            TUiHarness.ResetController();
+            return TPlanGuideController.GetMgrPlanGuideController(aExecuteInUI);
         }
 
         private static string CopySampleData()
