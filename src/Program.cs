@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Quest.Tuning.ProductModules;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
@@ -9,7 +10,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     {
         /// <summary>
         /// The start: a window holding the Plan Guide Manager with its status bar; the layouts are
-        /// loaded when it shows and saved (CloseAll_Request) when it closes.
+        /// loaded when it shows and saved (CloseAll_Request) when it closes. The other modules' stand-in joins it.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -26,6 +27,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             window.Controls.Add(manager);
             window.Controls.Add(statusPanel);
             manager.StartStatusBar(statusPanel);
+            TProductModulesStandIn.Start(window);
             window.Shown += (sender, e) => manager.LoadLayout();
             window.FormClosing += (sender, e) => manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
             return window;

@@ -132,6 +132,13 @@ namespace PlanGuideManager.Tests
             return true;
         }
 
+        /// <summary>The text of a message box (Mono keeps it in a field, not in a control).</summary>
+        public static string MessageText(Form aMessageBox)
+        {
+            FieldInfo field = aMessageBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return field == null ? string.Empty : (string)field.GetValue(aMessageBox);
+        }
+
         private void AnswerDialogs()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Window && f.Visible && !FHandled.Contains(f)).ToList())
@@ -143,7 +150,7 @@ namespace PlanGuideManager.Tests
                 }
                 if (form.GetType().Name.Contains("MessageBox"))
                 {
-                    Messages.Add(string.Join(" ", All(form).Select(c => c.Text).Where(t => t.Length > 0)));
+                    Messages.Add(MessageText(form) + " " + string.Join(" ", All(form).Select(c => c.Text).Where(t => t.Length > 0)));
                     form.Close();
                 }
             }

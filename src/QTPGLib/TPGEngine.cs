@@ -240,9 +240,12 @@ namespace Quest.Tuning.SQLSvr.PGEngine
             }
             catch (Exception e)
             {
-                if (aCommand == "PGDeletePlanGuide")
+                // the screen reads per-guide results of these commands only: each requested guide carries the failure
+                string lError = aCommand == "PGDeletePlanGuide" ? "DelError" : aCommand == "PGEnablePlanGuide" ? "EnError"
+                    : aCommand == "PGDisablePlanGuide" ? "DisError" : aCommand == "PGValidatePlanGuide" ? "ValidError" : null;
+                if (lError != null)
                 {
-                    lNames.ForEach(n => aSend(PerGuide(lId, n, "DelError", () => throw e)));
+                    lNames.ForEach(n => aSend(PerGuide(lId, n, lError, () => throw e)));
                 }
                 else
                 {

@@ -115,6 +115,7 @@ namespace Quest.Tuning.Common
             FDrop?.Close();
             Control tmpOwner = Parent;
             SaveLoadLayout.LoadPopupSize(this, EditLayout.LayoutFileName);
+            Location = Point.Empty;
             ToolStripControlHost tmpHost = new ToolStripControlHost(this) { AutoSize = false, Margin = Padding.Empty, Size = Size };
             FDrop = new ToolStripDropDown { Padding = Padding.Empty };
             FDrop.Items.Add(tmpHost);

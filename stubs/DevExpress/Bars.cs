@@ -463,7 +463,7 @@ namespace DevExpress.XtraBars
             {
                 ToolStripItem tmpItem = tmpLink.Item.CreateToolItem(tmpLink, true);
                 tmpLink.Item.UpdateToolItem(tmpItem, tmpLink, true);
-                if (!tmpItem.Visible)
+                if (!tmpItem.Available)
                 {
                     continue;
                 }

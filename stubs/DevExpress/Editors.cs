@@ -354,6 +354,14 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+        /// <summary>Mono lays out no docked control of a form that sizes itself; on .NET a form filled by a docked control
+        /// asks for no more room than its code gives it, so the stand-in keeps the size the code sets.</summary>
+        public override bool AutoSize
+        {
+            get { return false; }
+            set { }
+        }
     }
 
     public class XtraUserControl : UserControl
@@ -537,6 +545,12 @@ namespace DevExpress.XtraEditors
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
+            FitHeight();
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
             FitHeight();
         }
 

@@ -567,6 +567,10 @@ namespace SqlServerStandIn
             {
                 throw new TSqlServerException(10513, string.Format("Cannot create plan guide '{0}' because there is already a plan guide of that name in the database.", lName));
             }
+            if (lType == "OBJECT" && string.IsNullOrEmpty(lModule))
+            {
+                throw new TSqlServerException(10501, string.Format("Cannot create plan guide '{0}' because type 'OBJECT' requires a non-NULL value for parameter '@module_or_batch'.", lName));
+            }
             XElement lObject = lType == "OBJECT" ? FindObject(aDb, lModule) : null;
             XElement lError = Check(aDb, lName, lType, lObject, lModule, lStmt, lType == "SQL" ? lModule : null, lArg("@params"), lArg("@hints")).FirstOrDefault();
             if (lError != null)

@@ -132,7 +132,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         {
                             string tmpErrorString = string.Format(rsString.ReadOnlyFile, GetFileName(aPathString));
                             aErorrMessage = tmpErrorString;
-                            return PathValidateResult.ErrorWarnDoNotPopErrorWindow;
+                            return PathValidateResult.ErrorPopErrorWindow;
                         }
                     }
                 }
