@@ -119,10 +119,10 @@ namespace PlanGuideManager.Tests
                 string[] selected = { ((PlanGuide)ui.View.GetRow(1)).Name, ((PlanGuide)ui.View.GetRow(2)).Name };
                 string file = Path.Combine(ui.Folder, "selected.qsosspg");
                 Export(ui, "btnExportSelected_ItemClick", file);
-                ui.Pump(() => Status(ui) == "2 plan guides exported, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides exported: 2 processed, 0 failed.");
                 Assert.Equal(selected, Names(file));
                 Export(ui, "btnExportAll_ItemClick", file = Path.Combine(ui.Folder, "all.qsosspg"));
-                ui.Pump(() => Status(ui) == "5 plan guides exported, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides exported: 5 processed, 0 failed.");
                 Assert.Equal(ui.Session.PlanGuides.Select(p => p.Name).OrderBy(n => n), Names(file));
                 Assert.Empty(FShown);
             }
@@ -137,7 +137,7 @@ namespace PlanGuideManager.Tests
                 ui.WaitListed(5);
                 string file = Path.Combine(ui.Folder, "sales.qsosspg"), backup = Path.Combine(ui.Folder, "backup.sql");
                 Export(ui, "btnExportAll_ItemClick", file);
-                ui.Pump(() => Status(ui) == "5 plan guides exported, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides exported: 5 processed, 0 failed.");
                 ui.OpenSession("SQLDEV02", "SalesDB");
                 ui.WaitListed(1);
                 string[] skip = null, replace = null;
@@ -214,7 +214,7 @@ namespace PlanGuideManager.Tests
                     Assert.True(d.Visible && !Directory.Exists(Path.GetDirectoryName(file)));
                     F<Button>(d, "btnOk").PerformClick();
                 });
-                ui.Pump(() => File.Exists(file) && Status(ui) == "5 plan guides exported, 0 failed.");
+                ui.Pump(() => File.Exists(file) && Status(ui) == "Plan guides exported: 5 processed, 0 failed.");
                 File.WriteAllText(file, "kept");
                 RunDialog(ui, "btnExportAll_ItemClick", d =>
                 {

@@ -86,7 +86,7 @@ namespace PlanGuideManager.Tests
                 System.Drawing.Rectangle cell = ui.View.GetViewInfo().GetGridCellInfo(Row(ui, "PG_TopProducts_MaxDop"), column).Bounds;
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(TUiHarness.Field<Control>(ui.Grid, "grdPlanGuide"),
                     new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
-                ui.Pump(() => Status(ui) == "1 plan guide enabled, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guide enabled: 1 processed, 0 failed.");
                 Assert.Equal(true, ui.View.GetRowCellValue(Row(ui, "PG_TopProducts_MaxDop"), column));
                 Assert.Equal("True", Detail(ui, "EnableNode"));
                 Assert.Equal("false", Disabled(ui, "PG_TopProducts_MaxDop"));
@@ -94,12 +94,12 @@ namespace PlanGuideManager.Tests
                 Focus(ui, "PG_Customers_SQL");
                 ui.View.SelectRow(Row(ui, "PG_GetOrders_Recompile"));
                 Click(ui, "btnDisableSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "2 plan guides disabled, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides disabled: 2 processed, 0 failed.");
                 Assert.Equal(new[] { "true", "true", "false" }, new[] { "PG_Customers_SQL", "PG_GetOrders_Recompile", "PG_ArchiveOrders_Hash" }.Select(n => Disabled(ui, n)));
                 Assert.Equal("False", Detail(ui, "EnableNode"));
 
                 Click(ui, "btnEnableAll_ItemClick");
-                ui.Pump(() => Status(ui) == "5 plan guides enabled, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides enabled: 5 processed, 0 failed.");
                 Assert.All(Stored(ui), p => Assert.Equal("false", (string)p.Attribute("Disabled")));
                 Assert.All(ui.Session.PlanGuides, p => Assert.True(p.IsEnable));
             }
@@ -118,7 +118,7 @@ namespace PlanGuideManager.Tests
                 ui.WaitListed(5);
                 Focus(ui, "PG_ArchiveOrders_Hash");
                 Click(ui, "btnValidateSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "1 plan guide validated, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guide validated: 1 processed, 0 failed.");
                 PlanGuide missing = PG(ui, "PG_ArchiveOrders_Hash");
                 Assert.Equal(TPGEnabled.False, missing.IsValid);
                 Assert.Contains("does not exist", missing.MessageList.Single().Message);
@@ -127,7 +127,7 @@ namespace PlanGuideManager.Tests
                 Assert.All(ui.Session.PlanGuides.Where(p => p != missing), p => Assert.Equal(TPGEnabled.None, p.IsValid));
 
                 Click(ui, "btnValidateAll_ItemClick");
-                ui.Pump(() => Status(ui) == "5 plan guides validated, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guides validated: 5 processed, 0 failed.");
                 Assert.All(ui.Session.PlanGuides.Where(p => p != missing), p => Assert.Equal(TPGEnabled.True, p.IsValid));
                 Assert.Equal(2, missing.MessageList.Count);
             }
@@ -164,7 +164,7 @@ namespace PlanGuideManager.Tests
                 yes = backup = true;
                 seen.Clear();
                 Click(ui, "btnDropSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "2 plan guides deleted, 0 failed." && ui.View.RowCount == 4);
+                ui.Pump(() => Status(ui) == "Plan guides deleted: 2 processed, 0 failed." && ui.View.RowCount == 4);
                 Assert.DoesNotContain(Stored(ui), p => ((string)p.Attribute("Name")).StartsWith("PG_Customers_SQL"));
                 string script = File.ReadAllText(seen.Single(s => s.EndsWith(".qsosspg")));
                 Assert.Contains("@name = N'PG_Customers_SQL'", script);
@@ -173,7 +173,7 @@ namespace PlanGuideManager.Tests
                 backup = false;
                 seen.Clear();
                 Click(ui, "btnDropAll_ItemClick");
-                ui.Pump(() => ui.View.RowCount == 0 && Status(ui) == "4 plan guides deleted, 0 failed.");
+                ui.Pump(() => ui.View.RowCount == 0 && Status(ui) == "Plan guides deleted: 4 processed, 0 failed.");
                 Assert.Contains(rsString.DeletePlanGuideNORelated, seen);
                 Assert.Empty(Stored(ui));
                 Assert.Single(Directory.GetFiles(ui.Folder, "*.qsosspg"));
@@ -192,11 +192,11 @@ namespace PlanGuideManager.Tests
                 Click(ui, "btnDisableSelected_ItemClick");
                 Assert.Equal(new[] { rsString.CheckConcurrentError_Content }, FBoxes);
 
-                ui.Pump(() => Status(ui) == "1 plan guide enabled, 0 failed." && Enabled(ui, "btnDisable"));
+                ui.Pump(() => Status(ui) == "Plan guide enabled: 1 processed, 0 failed." && Enabled(ui, "btnDisable"));
                 Assert.All(new[] { "btnEnable", "btnValidate", "btnDrop", "btnRefresh", "btnImport", "btnExport", "btnMigrate" }, b => Assert.True(Enabled(ui, b)));
                 Assert.Equal("false", Disabled(ui, "PG_TopProducts_MaxDop"));
                 Click(ui, "btnDisableSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "1 plan guide disabled, 0 failed.");
+                ui.Pump(() => Status(ui) == "Plan guide disabled: 1 processed, 0 failed.");
                 Assert.Single(FBoxes);
             }
         }
@@ -209,14 +209,14 @@ namespace PlanGuideManager.Tests
                 File.Delete(Path.Combine(ui.Folder, "data", "SQLPROD01.xml"));
                 Focus(ui, "PG_TopProducts_MaxDop");
                 Click(ui, "btnEnableSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "1 plan guide enabled, 1 failed.");
+                ui.Pump(() => Status(ui) == "Plan guide enabled: 1 processed, 1 failed.");
                 PlanGuide guide = PG(ui, "PG_TopProducts_MaxDop");
                 Assert.Equal(TPGEnabled.False, guide.Enable);
                 Assert.Equal(TPlanGuideStatus.EnError, guide.MessageList.Single().Status);
                 Assert.Contains("was not found", guide.MessageList.Single().Message);
 
                 Click(ui, "btnDropSelected_ItemClick");
-                ui.Pump(() => Status(ui) == "1 plan guide deleted, 1 failed.");
+                ui.Pump(() => Status(ui) == "Plan guide deleted: 1 processed, 1 failed.");
                 Assert.Equal(5, ui.View.RowCount);
                 Assert.Contains("was not found", guide.Message);
                 Assert.Empty(FBoxes);
