@@ -44,21 +44,18 @@ namespace Quest.Tuning.Common.Business.Concurrent
     {
     }
 
-    /// <summary>A job on an object: the object's key, the job's actions and its status.</summary>
+    /// <summary>A job on an object: the object's key and the job's actions.</summary>
     public class TConcurrentObj
     {
         public TConcurrentObj(List<string> aKeys, object aAction, object aStatus)
         {
             Keys = aKeys;
             Action = aAction as List<object> ?? new List<object> { aAction };
-            Status = aStatus;
         }
 
         public List<string> Keys { get; }
 
         public List<object> Action { get; }
-
-        public object Status { get; }
     }
 
     /// <summary>A concurrency search for one object and the rules' answer for it.</summary>

@@ -22,13 +22,9 @@ namespace Quest.Tuning.Common
 
         public BaseUserControl(TMessageLocation aMessageLocation)
         {
-            MessageLocation = aMessageLocation;
         }
 
         #region Properties
-        [Browsable(false)]
-        public TMessageLocation MessageLocation { get; }
-
         /// <summary>The controller's synchronous request (ProcessUIRequest): command, message, answer.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public TGeneralProcInUI ExecuteInController { get; set; }

@@ -34,22 +34,6 @@ namespace Quest.Tuning.Common
         private static readonly Dictionary<object, CustomFontUserType> FSubscribers = new Dictionary<object, CustomFontUserType>();
         private static Font FGridFont = new Font("Tahoma", 8.25F);
 
-        public static Font GridFont
-        {
-            get { return FGridFont; }
-            set
-            {
-                FGridFont = value;
-                lock (FSubscribers)
-                {
-                    foreach (KeyValuePair<object, CustomFontUserType> tmpPair in FSubscribers)
-                    {
-                        Apply(tmpPair.Value, tmpPair.Key);
-                    }
-                }
-            }
-        }
-
         public static void Subscribe(CustomFontUserType aType, object aUser)
         {
             lock (FSubscribers)

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using ActiproSoftware.SyntaxEditor;
 using DevExpress.XtraBars;
@@ -40,9 +39,6 @@ namespace Quest.Tuning.Common
         }
 
         #region Properties
-        /// <summary>The editor that shows the text.</summary>
-        public SyntaxEditor Editor { get { return FEditor; } }
-
         public string SQLText
         {
             get { return FEditor.Document.Text; }

@@ -45,7 +45,6 @@ namespace Quest.Tuning.Common
     /// <summary>The step of a dispatched job that the OnProgress / OnComplete hooks are told of.</summary>
     public enum TActionInDispatcher
     {
-        Progress,
         Complete
     }
 

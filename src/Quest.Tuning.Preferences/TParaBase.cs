@@ -31,7 +31,6 @@ namespace Quest.Tuning.Preferences
         /// <summary>A radio group option whose choices are the values of an enum.</summary>
         public class RadProp_Generic<T>
         {
-            public T Value { get; set; }
         }
     }
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace ActiproSoftware.SyntaxEditor
 {
-    public enum WordWrapType { None, Word, Character, Token }
+    public enum WordWrapType { None, Word, Token }
 
     public struct TextRange
     {
@@ -19,7 +19,6 @@ namespace ActiproSoftware.SyntaxEditor
 
         public int StartOffset { get; }
         public int EndOffset { get; }
-        public int Length { get { return EndOffset - StartOffset; } }
     }
 
     public class HighlightingStyle
@@ -66,12 +65,6 @@ namespace ActiproSoftware.SyntaxEditor
         public void Add(HighlightingStyleSpanIndicator indicator, TextRange textRange)
         {
             FSpans.Add(new KeyValuePair<HighlightingStyleSpanIndicator, TextRange>(indicator, textRange));
-            Document?.Paint();
-        }
-
-        public void Clear()
-        {
-            FSpans.Clear();
             Document?.Paint();
         }
 
@@ -123,7 +116,6 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         public SpanIndicatorLayerCollection SpanIndicatorLayers { get; }
-        public int Length { get { return FEditor.TextLength; } }
 
         public string Text
         {
@@ -133,12 +125,6 @@ namespace ActiproSoftware.SyntaxEditor
                 FEditor.Text = value ?? "";
                 Paint();
             }
-        }
-
-        public bool ReadOnly
-        {
-            get { return FEditor.ReadOnly; }
-            set { FEditor.ReadOnly = value; }
         }
 
         internal void Paint()
@@ -163,10 +149,6 @@ namespace ActiproSoftware.SyntaxEditor
         {
             FEditor = aEditor;
         }
-
-        public int StartOffset { get { return FEditor.SelectionStart; } }
-        public int EndOffset { get { return FEditor.SelectionStart + FEditor.SelectionLength; } }
-        public int Length { get { return FEditor.SelectionLength; } }
 
         public void SelectRange(int offset, int length)
         {

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraBars (BarManager, Bar, BarButtonItem, BarEditItem, BarStaticItem, PopupMenu, BarDockControl, links):
+// Stand-in for DevExpress XtraBars (BarManager, Bar, BarButtonItem, BarEditItem, PopupMenu, BarDockControl, links):
 // built on Windows Forms (a ToolStrip per Bar, a ContextMenuStrip per shown PopupMenu), only the members this project calls.
 using System;
 using System.Collections.Generic;
@@ -12,9 +12,9 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never, OnlyInRuntime }
     public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { None, Left, Top, Right, Bottom }
 
     public class BarShortcut
     {
@@ -118,14 +118,6 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
-    }
-
-    public class BarStaticItem : BarItem
-    {
-        internal override ToolStripItem CreateToolItem(BarItemLink aLink, bool aInMenu)
-        {
-            return new ToolStripLabel();
-        }
     }
 
     /// <summary>An item that shows an editor made from its Edit repository item (with its caption on its left) on a bar.</summary>
@@ -371,7 +363,6 @@ namespace DevExpress.XtraBars
     {
         public bool DisableClose { get; set; }
         public bool UseWholeRow { get; set; }
-        public bool DrawDragBorder { get; set; } = true;
     }
 
     /// <summary>A toolbar: a ToolStrip in the BarDockControl of its dock side.</summary>

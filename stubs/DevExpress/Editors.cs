@@ -2,7 +2,6 @@
 // progress bars, XtraForm, XtraUserControl) and their repository items: built on Windows Forms, only the members this project calls.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -15,10 +14,10 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, UltraFlat, Style3D, Office2003 }
-    public enum ButtonPredefines { Ellipsis, Glyph, Combo }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-    public enum PopupCloseMode { Normal, Cancel, Immediate, CloseUpKey, ButtonClick }
+    public enum BorderStyles { Default, NoBorder, UltraFlat, Office2003 }
+    public enum ButtonPredefines { Ellipsis, Combo }
+    public enum TextEditStyles { Standard, HideTextEditor }
+    public enum PopupCloseMode { Normal }
 
     public class EditorButton
     {
@@ -105,7 +104,6 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public object EditValue { get; set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
@@ -142,29 +140,6 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(ICollection items)
         {
             foreach (object tmpItem in items)
-            {
-                Add(tmpItem);
-            }
-        }
-    }
-
-    public class RadioGroupItem
-    {
-        public RadioGroupItem(object value, string description)
-        {
-            Value = value;
-            Description = description;
-        }
-
-        public object Value { get; set; }
-        public string Description { get; set; }
-    }
-
-    public class RadioGroupItemCollection : Collection<RadioGroupItem>
-    {
-        public void AddRange(RadioGroupItem[] items)
-        {
-            foreach (RadioGroupItem tmpItem in items)
             {
                 Add(tmpItem);
             }
@@ -309,7 +284,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        public string Caption { get; set; } = "";
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -318,11 +292,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
     {
-    }
-
-    public class RepositoryItemRadioGroup : RepositoryItem
-    {
-        public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
     }
 
     public class RepositoryItemProgressBar : RepositoryItem
@@ -341,9 +310,9 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors
 {
-    public enum HighlightStyle { Default, Standard, Skinned }
+    public enum HighlightStyle { Default, Standard }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
-    public enum ImageLocation { Default, MiddleCenter, MiddleLeft }
+    public enum ImageLocation { Default, MiddleCenter }
 
     public class XtraForm : Form
     {
@@ -353,7 +322,6 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         /// <summary>Mono lays out no docked control of a form that sizes itself; on .NET a form filled by a docked control
         /// asks for no more room than its code gives it, so the stand-in keeps the size the code sets.</summary>
@@ -662,10 +630,6 @@ namespace DevExpress.XtraEditors
     {
         private bool FUpdating;
 
-        public TextEdit() : this(new RepositoryItemTextEdit())
-        {
-        }
-
         internal TextEdit(RepositoryItem aItem) : base(aItem, new TextBox())
         {
             Box.TextChanged += (s, e) =>
@@ -695,24 +659,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class MemoEdit : TextEdit
-    {
-        public MemoEdit() : base(new RepositoryItemMemoEdit())
-        {
-            Box.Multiline = true;
-            Box.ScrollBars = ScrollBars.Both;
-        }
-
-        public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)FItem; } }
-    }
-
     public class ButtonEdit : TextEdit
     {
         private readonly Button FButton = new Button();
-
-        public ButtonEdit() : this(new RepositoryItemButtonEdit())
-        {
-        }
 
         internal ButtonEdit(RepositoryItemButtonEdit aItem) : base(aItem)
         {
@@ -929,20 +878,6 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PopupContainerEdit : PopupBaseEdit
-    {
-        public PopupContainerEdit() : base(new RepositoryItemPopupContainerEdit())
-        {
-        }
-
-        public new RepositoryItemPopupContainerEdit Properties { get { return (RepositoryItemPopupContainerEdit)FItem; } }
-
-        internal override Control CreatePopupContent()
-        {
-            return Properties.PopupControl;
-        }
-    }
-
     public class HyperLinkEdit : BaseEdit
     {
         public HyperLinkEdit() : base(new RepositoryItemHyperLinkEdit(), new Label())
@@ -957,96 +892,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemHyperLinkEdit Properties { get { return (RepositoryItemHyperLinkEdit)FItem; } }
 
         public event OpenLinkEventHandler OpenLink;
-    }
-
-    public class CheckEdit : BaseEdit
-    {
-        public CheckEdit() : base(new RepositoryItemCheckEdit(), new CheckBox())
-        {
-            EditValue = false;
-            Box.CheckedChanged += (s, e) =>
-            {
-                EditValue = Box.Checked;
-                CheckedChanged?.Invoke(this, EventArgs.Empty);
-            };
-        }
-
-        private CheckBox Box { get { return (CheckBox)Inner; } }
-
-        public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)FItem; } }
-
-        public event EventHandler CheckedChanged;
-
-        public bool Checked
-        {
-            get { return Box.Checked; }
-            set { Box.Checked = value; }
-        }
-
-        internal override void UpdateDisplay()
-        {
-            Box.Checked = Convert.ToBoolean(EditValue);
-            Box.Text = Properties.Caption;
-        }
-    }
-
-    public class RadioGroup : BaseEdit
-    {
-        public RadioGroup() : base(new RepositoryItemRadioGroup(), new FlowLayoutPanel())
-        {
-        }
-
-        public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)FItem; } }
-
-        public event EventHandler SelectedIndexChanged;
-
-        public int SelectedIndex
-        {
-            get
-            {
-                for (int i = 0; i < Properties.Items.Count; i++)
-                {
-                    if (Equals(Properties.Items[i].Value, EditValue))
-                    {
-                        return i;
-                    }
-                }
-                return -1;
-            }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
-        }
-
-        internal override void OnEditValueChanged()
-        {
-            SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        internal override void UpdateDisplay()
-        {
-            if (Inner.Controls.Count != Properties.Items.Count)
-            {
-                Inner.Controls.Clear();
-                foreach (RadioGroupItem tmpItem in Properties.Items)
-                {
-                    RadioButton tmpButton = new RadioButton();
-                    tmpButton.AutoSize = true;
-                    tmpButton.Text = tmpItem.Description;
-                    tmpButton.Tag = tmpItem;
-                    tmpButton.CheckedChanged += (s, e) =>
-                    {
-                        if (tmpButton.Checked)
-                        {
-                            EditValue = ((RadioGroupItem)tmpButton.Tag).Value;
-                        }
-                    };
-                    Inner.Controls.Add(tmpButton);
-                }
-            }
-            foreach (RadioButton tmpButton in Inner.Controls)
-            {
-                tmpButton.Checked = Equals(((RadioGroupItem)tmpButton.Tag).Value, EditValue);
-            }
-        }
     }
 
     public class ProgressBarControl : ProgressBar
@@ -1083,20 +928,5 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemMarqueeProgressBar Properties { get; } = new RepositoryItemMarqueeProgressBar();
-    }
-
-    public class SplitContainerControl : SplitContainer
-    {
-        public bool Horizontal
-        {
-            get { return Orientation == Orientation.Vertical; }
-            set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
-        }
-
-        public int SplitterPosition
-        {
-            get { return SplitterDistance; }
-            set { SplitterDistance = value; }
-        }
     }
 }

@@ -21,7 +21,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid
 {
-    public enum FormatConditionEnum { None, Equal, NotEqual, Expression }
+    public enum FormatConditionEnum { None, Expression }
 
     public class StyleFormatCondition
     {
@@ -175,7 +175,6 @@ namespace DevExpress.XtraGrid.Columns
         public UnboundColumnType UnboundType { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public int MaxWidth { get; set; }
-        public int MinWidth { get; set; }
         public ColumnView View { get; internal set; }
         public string Caption { get { return FCaption; } set { FCaption = value; Changed(); } }
         public int Width { get { return FWidth; } set { FWidth = value; Changed(); } }
@@ -362,8 +361,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn Column { get; }
         public int ListSourceRowIndex { get; }
         public object Row { get; }
-        public bool IsGetData { get { return true; } }
-        public bool IsSetData { get { return false; } }
         public object Value { get; set; }
     }
 
@@ -669,8 +666,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return tmpRow != null && FSelected.Contains(tmpRow);
         }
 
-        public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
-
         public int[] GetSelectedRows()
         {
             List<int> tmpHandles = new List<int>();
@@ -687,11 +682,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SelectRow(int rowHandle)
         {
             SetSelected(rowHandle, true);
-        }
-
-        public void UnselectRow(int rowHandle)
-        {
-            SetSelected(rowHandle, false);
         }
 
         public void SelectAll()
@@ -803,7 +793,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+    public enum DrawFocusRectStyle { None, RowFocus }
 
     public class GridOptionsSelection
     {

@@ -141,12 +141,6 @@ namespace DevExpress.XtraTab
             set { SelectPage(value); }
         }
 
-        public int SelectedTabPageIndex
-        {
-            get { return TabPages.IndexOf(FSelected); }
-            set { SelectPage(value >= 0 && value < TabPages.Count ? TabPages[value] : null); }
-        }
-
         private int HeaderHeight { get { return FShowTabHeader == DefaultBoolean.False ? 0 : Font.Height + 10; } }
 
         public override Rectangle DisplayRectangle

@@ -194,9 +194,7 @@ namespace DevExpress.XtraTreeList
     public class TreeListAppearanceCollection
     {
         public AppearanceObject Empty { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
         public AppearanceObject GroupButton { get; } = new AppearanceObject();
         public AppearanceObject GroupFooter { get; } = new AppearanceObject();

@@ -12,10 +12,10 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-    public enum DefaultBoolean { True, False, Default }
+    public enum DefaultBoolean { True, False }
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum WordWrap { Default, Wrap, NoWrap }
-    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum FormatType { None, DateTime }
 
     public class AppearanceOptions
     {
@@ -400,7 +400,7 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, WindowsXP, Skin }
+    public enum LookAndFeelStyle { Flat, UltraFlat, Skin }
 
     /// <summary>Skins are not drawn here: the settings are kept only.</summary>
     public class UserLookAndFeel
@@ -409,25 +409,11 @@ namespace DevExpress.LookAndFeel
         public LookAndFeelStyle Style { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
     }
-
-    public class DefaultLookAndFeel : Component
-    {
-        public DefaultLookAndFeel()
-        {
-        }
-
-        public DefaultLookAndFeel(IContainer container)
-        {
-            container.Add(this);
-        }
-
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-    }
 }
 
 namespace DevExpress.Data
 {
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum UnboundColumnType { Bound, String }
     public enum ColumnSortOrder { None, Ascending, Descending }
 
     public class SelectionChangedEventArgs : EventArgs
@@ -493,7 +479,7 @@ namespace DevExpress.Data
 
 namespace DevExpress.Data.Filtering
 {
-    public enum BinaryOperatorType { Equal, NotEqual, Like }
+    public enum BinaryOperatorType { Equal, Like }
 
     public abstract class CriteriaOperator
     {
