@@ -10,7 +10,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     {
         /// <summary>
         /// The start: a window holding the Plan Guide Manager with its status bar; the layouts are
-        /// loaded when it shows and saved (CloseAll_Request) when it closes. The other modules' stand-in joins it.
+        /// loaded when it shows, saved (CloseAll_Request) when it closes and reset from the Layout menu, as the host
+        /// program offers them. The other modules' stand-in joins it.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -28,6 +29,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             window.Controls.Add(statusPanel);
             manager.StartStatusBar(statusPanel);
             TProductModulesStandIn.Start(window);
+            window.MainMenuStrip.Items.Add(new ToolStripMenuItem("&Layout", null, new ToolStripMenuItem("&Reset", null, (sender, e) => manager.ResetDefaultLayout())));
             window.Shown += (sender, e) => manager.LoadLayout();
             window.FormClosing += (sender, e) => manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
             return window;
