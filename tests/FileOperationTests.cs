@@ -64,7 +64,7 @@ namespace PlanGuideManager.Tests
                 {
                     return false;
                 }
-                FShown.Add(F<string>(f, "msgbox_text"));
+                FShown.Add(TUiHarness.MessageText(f));
                 string answer = FAnswers.Count > 0 ? FAnswers.Dequeue() : "OK";
                 TUiHarness.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
                 return true;

@@ -30,7 +30,7 @@ namespace PlanGuideManager.Tests
                 {
                     return aDialog != null && aDialog(f);
                 }
-                FBoxes.Add(TUiHarness.Field<string>(f, "msgbox_text"));
+                FBoxes.Add(TUiHarness.MessageText(f));
                 return false;
             };
             ui.OpenSession(aServer, aDatabase);

@@ -87,7 +87,7 @@ namespace PlanGuideManager.Tests
                         Form conn = Application.OpenForms.OfType<frmSelectConnection>().Single();
                         if (f.GetType().Name.Contains("MessageBox"))
                         {
-                            refusals.Add(Field<string>(f, "msgbox_text"));
+                            refusals.Add(TUiHarness.MessageText(f));
                             conn.BeginInvoke(new Action(() => conn.DialogResult = DialogResult.Cancel));
                         }
                         return Connect(f, target.Item1, target.Item2);
