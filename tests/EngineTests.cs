@@ -114,19 +114,6 @@ namespace PlanGuideManager.Tests
         }
 
         [Fact]
-        public void DeleteWritesTheBackupFirst()
-        {
-            PGSession lSession = Open(C_Prod, "SalesDB");
-            PGSession lDelete = With(lSession, "PG_Customers_SQL", "PG_OrdersByDate_Template");
-            lDelete.BackupExistingPGs = Path.Combine(FFolder, "backup.sql");
-            Assert.All(Results(Dispatch(A.PGDeletePlanGuide, "PGDeletePlanGuide", lDelete)).Values, s => Assert.Equal(TPlanGuideStatus.Deleted, s));
-            string lBackup = File.ReadAllText(lDelete.BackupExistingPGs);
-            Assert.Contains("@name = N'PG_Customers_SQL'", lBackup);
-            Assert.Contains("@type = N'TEMPLATE'", lBackup);
-            Assert.Equal(3, List(lSession).Count);
-        }
-
-        [Fact]
         public void ExportThenImportWithSkipAndReplace()
         {
             PGSession lSession = Open(C_Prod, "SalesDB");

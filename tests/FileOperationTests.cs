@@ -166,6 +166,59 @@ namespace PlanGuideManager.Tests
         }
 
         [Fact]
+        public void ABackupOfDroppedGuidesImportsThemBackWithTheirState()
+        {
+            List<string> seen = new List<string>();
+            using (TUiHarness ui = new TUiHarness())
+            {
+                ui.OpenSession("SQLPROD01", "SalesDB");
+                ui.WaitListed(5);
+                string data = Path.Combine(ui.Folder, "data", "SQLPROD01.xml");
+                Func<XElement[]> stored = () => XDocument.Load(data).Descendants("Database").Single(b => (string)b.Attribute("Name") == "SalesDB").Elements("PlanGuide").ToArray();
+                XElement[] before = stored();
+                new PGSession().DefaultBackUpDictory = ui.Folder + Path.DirectorySeparatorChar;
+                ui.View.ClearSelection();
+                foreach (int i in Enumerable.Range(0, 5).Where(i => new[] { "PG_Customers_SQL", "PG_TopProducts_MaxDop" }.Contains(((PlanGuide)ui.View.GetRow(i)).Name)))
+                {
+                    ui.View.SelectRow(i);
+                }
+                ui.OnDialog = f => GridActionTests.AnswerDelete(f, true, true, seen);
+                Click(ui.MainUI, "btnDropSelected_ItemClick");
+                ui.WaitListed(3);
+                string backup = seen.Single(s => s.EndsWith(".qsosspg"));
+                RunDialog(ui, "btnImportSelected_ItemClick", d =>
+                {
+                    SetOptions(d, backup, false, null);
+                    Assert.Equal(new[] { "Imported: 2 processed, 0 failed, 0 skipped.", "PG_Customers_SQL=Imported", "PG_TopProducts_MaxDop=Imported" }, RunToResult(ui, d).OrderBy(r => r));
+                    F<Button>(d, "btnClose").PerformClick();
+                });
+                ui.WaitListed(5);
+                Func<XElement, string> lines = p => string.Join("|", p.Elements().Select(e => e.Name + "=" + e.Value).Concat(new[] { "Disabled", "ScopeType", "ObjectId" }.Select(a => a + "=" + p.Attribute(a))));
+                XElement[] after = stored();
+                Assert.All(before, p => Assert.Equal(lines(p), lines(after.Single(q => (string)q.Attribute("Name") == (string)p.Attribute("Name")))));
+                Assert.False(ui.Session.PlanGuides.Single(p => p.Name == "PG_TopProducts_MaxDop").IsEnable);
+            }
+        }
+
+        [Fact]
+        public void MigrateKeepsTheEnabledBoxOfTheMigratedGuide()
+        {
+            using (TUiHarness ui = new TUiHarness())
+            {
+                ui.OpenSession("SQLPROD01", "SalesDB");
+                ui.WaitListed(5);
+                ui.View.FocusedRowHandle = Enumerable.Range(0, 5).Single(i => ((PlanGuide)ui.View.GetRow(i)).Name == "PG_OrdersByDate_Template");
+                RunDialog(ui, "btnMigrateSelected_ItemClick", d =>
+                {
+                    Click(F<ucOperationPG>(d, "ucOper"), "btnConnection_Click");
+                    Assert.Equal("Migrated: 1 processed, 0 failed, 0 skipped.", RunToResult(ui, d)[0]);
+                    F<Button>(d, "btnClose").PerformClick();
+                }, "SQLDEV02", "ReportDB");
+                Assert.Equal(true, ui.View.GetRowCellValue(ui.View.FocusedRowHandle, F<DevExpress.XtraGrid.Columns.GridColumn>(ui.Grid, "grdColIsDisabled")));
+            }
+        }
+
+        [Fact]
         public void MigrateToAnotherServerAndRefuseTheSameDatabase()
         {
             using (TUiHarness ui = new TUiHarness())

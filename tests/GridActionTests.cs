@@ -59,7 +59,7 @@ namespace PlanGuideManager.Tests
         private static string Disabled(TUiHarness ui, string aName) => (string)Stored(ui).Single(p => (string)p.Attribute("Name") == aName).Attribute("Disabled");
 
         /// <summary>Answers frmBackUpFile (its texts and related guides go to aSeen): backup box, then Yes or No.</summary>
-        private static bool AnswerDelete(Form f, bool aYes, bool aBackup, List<string> aSeen)
+        internal static bool AnswerDelete(Form f, bool aYes, bool aBackup, List<string> aSeen)
         {
             if (f.GetType().Name != "frmBackUpFile")
             {
@@ -166,9 +166,8 @@ namespace PlanGuideManager.Tests
                 Click(ui, "btnDropSelected_ItemClick");
                 ui.Pump(() => Status(ui) == "Plan guides deleted: 2 processed, 0 failed." && ui.View.RowCount == 4);
                 Assert.DoesNotContain(Stored(ui), p => ((string)p.Attribute("Name")).StartsWith("PG_Customers_SQL"));
-                string script = File.ReadAllText(seen.Single(s => s.EndsWith(".qsosspg")));
-                Assert.Contains("@name = N'PG_Customers_SQL'", script);
-                Assert.Contains("@name = N'PG_Customers_SQL_Copy'", script);
+                Assert.Equal(new[] { "PG_Customers_SQL", "PG_Customers_SQL_Copy" }, XDocument.Load(seen.Single(s => s.EndsWith(".qsosspg")))
+                    .Root.Elements("PlanGuide").Select(p => (string)p.Element("PlanGuideName")));
 
                 backup = false;
                 seen.Clear();

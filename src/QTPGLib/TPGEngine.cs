@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using Quest.Tuning.SQLSvr.Common;
@@ -197,7 +196,7 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                         string lBackup = (string)aGroup.Element("BackupExistingPGs");
                         if (!string.IsNullOrEmpty(lBackup))
                         {
-                            WriteBackup(lBackup, lHelper.CurrentDatabase, lTargets.Select(n => Find(lAll, n)).Where(g => g != null));
+                            WriteFile(lBackup, lHelper.CurrentDatabase, lTargets.Select(n => Find(lAll, n)).Where(g => g != null));
                         }
                         foreach (string n in lTargets)
                         {
@@ -210,13 +209,12 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                         break;
                     case "PGExport":
                         List<TPGInfo> lFound = lTargets.Select(n => Find(lAll, n)).Where(g => g != null).ToList();
-                        new XDocument(new XElement("PlanGuides", new XAttribute("Database", lHelper.CurrentDatabase),
-                            new XAttribute("ExportDate", TPGInfo.Date(DateTime.Now)), lFound.Select(g => g.ToXml()))).Save((string)aGroup.Element("TargetFileName"));
+                        WriteFile((string)aGroup.Element("TargetFileName"), lHelper.CurrentDatabase, lFound);
                         aSend(Content(lId, C_Success, new XElement("TotalPlanGuides", lTargets.Count)));
                         foreach (string n in lTargets)
                         {
                             aSend(PerGuide(lId, n, "ExpError", () => new object[] { new XAttribute(C_Status, "Exported"),
-                                new XElement("PlanGuideScript", (Find(lFound, n) ?? throw new InvalidOperationException(NotFound(n))).Script()) }));
+                                new XElement("PlanGuideScript", (Find(lFound, n) ?? throw new InvalidOperationException(NotFound(n))).Script()) }, Find(lFound, n)));
                         }
                         break;
                     case "PGImport":
@@ -226,7 +224,7 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                         {
                             throw new InvalidDataException("The file " + lFile + " holds no exported plan guides.");
                         }
-                        Apply(lId, lHelper, lRoot.Elements("PlanGuide").Select(TPGInfo.FromXml).ToList(), aGroup, "BackupExistingPGs", "Imported", "ImpError", aSend);
+                        Apply(lId, lHelper, lRoot.Elements("PlanGuide").Select(TPGInfo.FromXml).ToList(), aGroup, "BackupExistingPGs", "Imported", "ImpError", true, aSend);
                         break;
                     case "PGMigrate":
                         PGMgrDBAccessHelper lTarget = new PGMgrDBAccessHelper((string)aGroup.Element("TargetConnectionProfile"))
@@ -234,7 +232,7 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                             CurrentDatabase = (string)aGroup.Element("TargetDatabase")
                         };
                         Apply(lId, lTarget, lTargets.Select(n => Find(lAll, n) ?? new TPGInfo { Name = n }).ToList(), aGroup,
-                            "BackupExistingPGsForTarget", "Migrated", "MigError", aSend);
+                            "BackupExistingPGsForTarget", "Migrated", "MigError", false, aSend);
                         break;
                 }
             }
@@ -254,9 +252,10 @@ namespace Quest.Tuning.SQLSvr.PGEngine
             }
         }
 
-        /// <summary>Creates aGuides in aTarget's database: existing names skipped or replaced (their scripts backed up first).</summary>
+        /// <summary>Creates aGuides in aTarget's database: existing names skipped or replaced (backed up first). Each result carries
+        /// the guide's state in the session's database: aTarget's when aTargetIsSession (import), else the source's (migrate).</summary>
         private static void Apply(string aId, PGMgrDBAccessHelper aTarget, List<TPGInfo> aGuides, XElement aGroup, string aBackupNode,
-            string aDone, string aError, Action<XElement> aSend)
+            string aDone, string aError, bool aTargetIsSession, Action<XElement> aSend)
         {
             List<TPGInfo> lExisting = Load(aTarget);
             bool lReplace = (string)aGroup.Element("ActionForExistingPG") == "Replace";
@@ -267,14 +266,15 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                 List<TPGInfo> lReplaced = lReplace ? aGuides.Select(g => Find(lExisting, g.Name)).Where(g => g != null).ToList() : new List<TPGInfo>();
                 if (lReplaced.Count > 0)
                 {
-                    WriteBackup(lBackup, aTarget.CurrentDatabase, lReplaced);
+                    WriteFile(lBackup, aTarget.CurrentDatabase, lReplaced);
                 }
                 lBackupCount = new XAttribute("Backup", lReplaced.Count);
             }
             aSend(Content(aId, C_Success, lBackupCount, new XElement("TotalPlanGuides", aGuides.Count)));
             foreach (TPGInfo g in aGuides)
             {
-                bool lExists = Find(lExisting, g.Name) != null;
+                TPGInfo lOld = Find(lExisting, g.Name);
+                bool lExists = lOld != null;
                 aSend(PerGuide(aId, g.Name, aError, () =>
                 {
                     if (g.Statement == null)
@@ -293,20 +293,15 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                     }
                     g.Create(aTarget);
                     return new object[] { new XAttribute(C_Status, lExists ? "Replaced" : aDone), lScript };
-                }));
+                }, aTargetIsSession && lExists && !lReplace ? lOld : g));
             }
         }
 
-        private static void WriteBackup(string aFile, string aDatabase, IEnumerable<TPGInfo> aGuides)
+        /// <summary>A plan guide file (.qsosspg), as Export writes it and Import reads it; backups take it too.</summary>
+        private static void WriteFile(string aFile, string aDatabase, IEnumerable<TPGInfo> aGuides)
         {
-            StringBuilder lScript = new StringBuilder();
-            lScript.AppendLine("-- Plan guides backed up by Plan Guide Manager on " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-            lScript.AppendLine("USE " + PGMgrDBAccessHelper.Quote(aDatabase) + ";").AppendLine("GO");
-            foreach (TPGInfo g in aGuides)
-            {
-                lScript.AppendLine(g.Script()).AppendLine("GO");
-            }
-            File.WriteAllText(aFile, lScript.ToString());
+            new XDocument(new XElement("PlanGuides", new XAttribute("Database", aDatabase),
+                new XAttribute("ExportDate", TPGInfo.Date(DateTime.Now)), aGuides.Select(g => g.ToXml()))).Save(aFile);
         }
         #endregion
 
@@ -352,8 +347,9 @@ namespace Quest.Tuning.SQLSvr.PGEngine
             return Group(aId, aStatus, new XAttribute("MessageType", "Error"), aContent);
         }
 
-        /// <summary>A content group with the result of aWork on one plan guide; an exception gives aErrorStatus and its message.</summary>
-        private static XElement PerGuide(string aId, string aName, string aErrorStatus, Func<object[]> aWork)
+        /// <summary>A content group with the result of aWork on one plan guide; an exception gives aErrorStatus and its message.
+        /// aState, when given, is the guide whose enabled state the result carries.</summary>
+        private static XElement PerGuide(string aId, string aName, string aErrorStatus, Func<object[]> aWork, TPGInfo aState = null)
         {
             object[] lResult;
             try
@@ -365,7 +361,8 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                 lResult = new object[] { new XAttribute(C_Status, aErrorStatus), new XElement("Message", e.Message),
                     aErrorStatus == "ValidError" ? new XAttribute("ValidStatus", aErrorStatus) : null };
             }
-            return Content(aId, C_Success, new XElement("PlanGuides", new XElement("PlanGuide", lResult, new XElement("PlanGuideName", aName))));
+            XAttribute lEnabled = aState == null ? null : new XAttribute("Enabled", aState.Enabled ? "True" : "False");
+            return Content(aId, C_Success, new XElement("PlanGuides", new XElement("PlanGuide", lResult, lEnabled, new XElement("PlanGuideName", aName))));
         }
         #endregion
     }

@@ -556,7 +556,7 @@ namespace SqlServerStandIn
 
         private DataTable CreatePlanGuide(XElement aDb)
         {
-            Func<string, string> lArg = n => FParameters.IndexOf(n) < 0 ? null : Convert.ToString(Argument(n));
+            Func<string, string> lArg = n => FParameters.IndexOf(n) < 0 ? null : Argument(n)?.ToString();
             string lName = lArg("@name"), lStmt = lArg("@stmt"), lType = (lArg("@type") ?? "").ToUpperInvariant(), lModule = lArg("@module_or_batch");
             if (string.IsNullOrEmpty(lName) || string.IsNullOrEmpty(lStmt))
             {
