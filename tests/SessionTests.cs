@@ -220,21 +220,45 @@ namespace PlanGuideManager.Tests
         [Fact]
         public void LayoutsAreSavedOnCloseLoadedOnStartAndResetDeletesThem()
         {
+            // the toolbar's items, in order, with their bounds; the grid's shown columns, in order, with their widths
+            Func<ucMgrPlanMainMidUI, string> layout = m => string.Join(" ", All(m).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+                .Select(i => i.Text + i.Bounds).Concat(Field<GridView>(m.PlanGuidGrid, "grdViewPlanGuide").Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).Select(c => c.FieldName + c.Width)));
             using (TUiHarness ui = new TUiHarness())
             {
+                ui.Main.ExecuteInUIFromUserControl(TMgrPlanGuideUItoUIAction.BringMidUIToFront, null);
+                string designer = layout(ui.Main);
                 ui.View.Columns.Single(c => c.FieldName == "Name").Width = 333;
-                ui.Window.Close();
-                Assert.True(File.Exists(Path.Combine(SaveLoadLayout.LayoutFolder, "MgrPlanGuideList.xml")));
-                TUiHarness.ResetController();
-                using (Form window = Program.CreateMainWindow())
+                ui.View.Columns.Single(c => c.FieldName == "Message").Visible = false;
+                DevExpress.XtraBars.Bar bar = Field<DevExpress.XtraBars.Bar>(ui.MainUI, "barMain");
+                DevExpress.XtraBars.BarItemLink refresh = bar.ItemLinks.Single(l => l.Item.Caption == "Refresh");
+                bar.RemoveLink(refresh);
+                bar.InsertItem(bar.ItemLinks[0], refresh.Item);
+                string saved = layout(ui.Main);
+                Form window = ui.Window;
+                ucManagePlanBaseUserControl manager = null;
+                // three close-and-start cycles, then Layout > Reset and a start with the designer's layout
+                for (int run = 0; run < 4; run++)
                 {
+                    if (run < 3)
+                    {
+                        window.Close();
+                    }
+                    window.Dispose();
+                    TUiHarness.ResetController();
+                    window = Program.CreateMainWindow();
                     window.Show();
-                    ucManagePlanBaseUserControl manager = window.Controls.OfType<ucManagePlanBaseUserControl>().Single();
+                    manager = window.Controls.OfType<ucManagePlanBaseUserControl>().Single();
                     ucMgrPlanMainMidUI main = Field<ucMgrPlanMainMidUI>(manager, "ucMain");
-                    ui.Pump(() => Field<GridView>(main.PlanGuidGrid, "grdViewPlanGuide").Columns.Single(c => c.FieldName == "Name").Width == 333);
-                    manager.ResetDefaultLayout();
-                    Assert.Empty(Directory.GetFiles(SaveLoadLayout.LayoutFolder, "*", SearchOption.AllDirectories));
+                    ui.Pump(() => main.BaseUserControlObj != null);
+                    main.ExecuteInUIFromUserControl(TMgrPlanGuideUItoUIAction.BringMidUIToFront, null);
+                    ui.Pump(() => layout(main) == (run < 3 ? saved : designer), 3000);
+                    if (run == 2)
+                    {
+                        manager.ResetDefaultLayout();
+                        Assert.Empty(Directory.GetFiles(SaveLoadLayout.LayoutFolder, "*", SearchOption.AllDirectories));
+                    }
                 }
+                window.Dispose();
             }
         }
 

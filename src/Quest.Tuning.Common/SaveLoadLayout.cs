@@ -88,22 +88,32 @@ namespace Quest.Tuning.Common
             });
         }
 
-        /// <summary>The visibility of the bars and the paint style (captions shown or not) of the items.</summary>
+        /// <summary>The visibility of the bars, and of the items the paint style (captions shown or not) and the position on their bar.</summary>
         public static void SaveBarManager(BarManager aManager, string aFileName)
         {
             Save(aFileName, aManager.Bars.Select(b => Item("Bar:" + b.BarName, b.Visible, 0, 0, 0))
-                .Concat(aManager.Items.Select(i => Item(i.Name, true, (int)i.PaintStyle, 0, 0))));
+                .Concat(aManager.Items.Select(i => Item(i.Name, true, aManager.Bars.Select(b => b.ItemLinks.FindIndex(l => l.Item == i)).DefaultIfEmpty(-1).Max(), 0, 0,
+                    new XAttribute("PaintStyle", (int)i.PaintStyle)))));
         }
 
         public static void LoadBarManager(ResourceManager aResourceManager, BarManager aManager, string aFileName)
         {
             XElement tmpLayout = Load(aResourceManager, aFileName);
             Apply(tmpLayout, aManager.Bars, b => "Bar:" + b.BarName, (Bar b, XElement e) => b.Visible = Int(e, "Visible", 1) == 1);
-            Apply(tmpLayout, aManager.Items, i => i.Name, (BarItem i, XElement e) =>
+            Apply(tmpLayout, aManager.Items, i => i.Name, (BarItem i, XElement e) => i.PaintStyle = (BarItemPaintStyle)Int(e, "PaintStyle", (int)i.PaintStyle));
+            // each link to its saved position, the lowest first, so that the links placed before it stay
+            foreach (Bar tmpBar in tmpLayout == null ? Enumerable.Empty<Bar>() : aManager.Bars)
             {
-                i.PaintStyle = (BarItemPaintStyle)Int(e, "Index", (int)i.PaintStyle);
-                i.Refresh();
-            });
+                foreach (var tmpMove in tmpBar.ItemLinks.Select(l => new { Link = l, Index = Int(tmpLayout.Elements("Item").FirstOrDefault(e => (string)e.Attribute("Name") == l.Item.Name) ?? new XElement("Item"), "Index", -1) })
+                    .Where(m => m.Index >= 0).OrderBy(m => m.Index).ToList())
+                {
+                    if (tmpBar.ItemLinks.IndexOf(tmpMove.Link) != tmpMove.Index)
+                    {
+                        tmpBar.RemoveLink(tmpMove.Link);
+                        tmpBar.InsertItem(tmpMove.Index < tmpBar.ItemLinks.Count ? tmpBar.ItemLinks[tmpMove.Index] : null, tmpMove.Link.Item).BeginGroup = tmpMove.Link.BeginGroup;
+                    }
+                }
+            }
         }
 
         private static List<Control> DockWindows(DockManager aManager)
@@ -165,10 +175,10 @@ namespace Quest.Tuning.Common
         #endregion
 
         #region Files
-        private static XElement Item(string aName, bool aVisible, int aIndex, int aWidth, int aHeight)
+        private static XElement Item(string aName, bool aVisible, int aIndex, int aWidth, int aHeight, params object[] aMore)
         {
             return new XElement("Item", new XAttribute("Name", aName ?? ""), new XAttribute("Visible", aVisible ? 1 : 0),
-                new XAttribute("Index", aIndex), new XAttribute("Width", aWidth), new XAttribute("Height", aHeight));
+                new XAttribute("Index", aIndex), new XAttribute("Width", aWidth), new XAttribute("Height", aHeight), aMore);
         }
 
         private static int Int(XElement aItem, string aName, int aDefault)

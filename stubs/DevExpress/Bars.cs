@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -54,7 +55,7 @@ namespace DevExpress.XtraBars
 
     public delegate void ItemCancelEventHandler(object sender, ItemCancelEventArgs e);
 
-    /// <summary>A command shown by its links on bars and popup menus; a change of its caption, image, state or hint shows at once.</summary>
+    /// <summary>A command shown by its links on bars and popup menus; a change of its caption, image, state, paint style or hint shows at once.</summary>
     public abstract class BarItem : Component
     {
         private string FCaption = "", FHint = "";
@@ -62,6 +63,7 @@ namespace DevExpress.XtraBars
         private int FImageIndex = -1;
         private Image FGlyph;
         private BarItemVisibility FVisibility;
+        private BarItemPaintStyle FPaintStyle;
         private SuperToolTip FSuperTip;
 
         public event ItemClickEventHandler ItemClick;
@@ -72,7 +74,7 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public string Description { get; set; }
         public BarShortcut ItemShortcut { get; set; }
-        public BarItemPaintStyle PaintStyle { get; set; }
+        public BarItemPaintStyle PaintStyle { get { return FPaintStyle; } set { FPaintStyle = value; Refresh(); } }
         public string Caption { get { return FCaption; } set { FCaption = value; Refresh(); } }
         public string Hint { get { return FHint; } set { FHint = value; Refresh(); } }
         public bool Enabled { get { return FEnabled; } set { FEnabled = value; Refresh(); } }
@@ -354,6 +356,11 @@ namespace DevExpress.XtraBars
             return tmpInfo.Link;
         }
 
+        public void RemoveLink(BarItemLink itemLink)
+        {
+            LinksPersistInfo.Remove(LinksPersistInfo.First(i => i.Link == itemLink));
+        }
+
         internal virtual void LinksChanged()
         {
         }
@@ -377,6 +384,17 @@ namespace DevExpress.XtraBars
         {
             Strip.GripStyle = ToolStripGripStyle.Hidden;
             Strip.Dock = System.Windows.Forms.DockStyle.Top;
+            // Mono places an item that comes back from the overflow only on the next layout: one more when items overlap
+            bool tmpAgain = false;
+            Strip.Layout += (s, e) =>
+            {
+                List<Rectangle> tmpShown = Strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).Select(i => i.Bounds).ToList();
+                tmpAgain = !tmpAgain && Strip.IsHandleCreated && Enumerable.Range(1, Math.Max(0, tmpShown.Count - 1)).Any(k => tmpShown[k].Left < tmpShown[k - 1].Right);
+                if (tmpAgain)
+                {
+                    Strip.BeginInvoke(new Action(() => Strip.PerformLayout()));
+                }
+            };
         }
 
         public override BarManager Manager

@@ -162,7 +162,7 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumn : Component, IRowsColumn
     {
         private bool FVisible;
-        private int FVisibleIndex = -1;
+        internal int FVisibleIndex = -1;
         private int FWidth = 75;
         private string FCaption = "";
 
@@ -193,9 +193,10 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
+        /// <summary>The column's position among the view's shown columns (-1 when hidden).</summary>
         public int VisibleIndex
         {
-            get { return FVisibleIndex; }
+            get { return FVisible && View is GridView tmpView ? tmpView.ShownColumns().IndexOf(this) : -1; }
             set
             {
                 FVisibleIndex = value;
@@ -857,7 +858,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal virtual List<GridColumn> ShownColumns()
         {
             List<GridColumn> tmpShown = new List<GridColumn>(Columns).FindAll(c => c.Visible);
-            tmpShown.Sort((a, b) => a.VisibleIndex != b.VisibleIndex ? (uint)a.VisibleIndex < (uint)b.VisibleIndex ? -1 : 1 : Columns.IndexOf(a) - Columns.IndexOf(b));
+            tmpShown.Sort((a, b) => a.FVisibleIndex != b.FVisibleIndex ? (uint)a.FVisibleIndex < (uint)b.FVisibleIndex ? -1 : 1 : Columns.IndexOf(a) - Columns.IndexOf(b));
             return tmpShown;
         }
 

@@ -43,13 +43,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             CurrentScope = Quest.Tuning.SQLSvr.Common.TSqlsvrCommon.TActionScope.ALL;
             InitializeComponent();
             RegEvent();
-            // The "All" actions have their handlers but no items in the designer: they join the toolbar here.
+            // The "All" actions have their handlers but no items in the designer: they join the toolbar here, named after their handlers.
             foreach (System.Tuple<string, ItemClickEventHandler> all in new[] {
                 System.Tuple.Create("Enable All", new ItemClickEventHandler(btnEnableAll_ItemClick)), System.Tuple.Create("Disable All", new ItemClickEventHandler(btnDisableAll_ItemClick)),
                 System.Tuple.Create("Validate All", new ItemClickEventHandler(btnValidateAll_ItemClick)), System.Tuple.Create("Drop All", new ItemClickEventHandler(btnDropAll_ItemClick)),
                 System.Tuple.Create("Migrate All", new ItemClickEventHandler(btnMigrateAll_ItemClick)), System.Tuple.Create("Export All", new ItemClickEventHandler(btnExportAll_ItemClick)) })
             {
-                BarButtonItem item = new BarButtonItem { Caption = all.Item1 };
+                BarButtonItem item = new BarButtonItem { Caption = all.Item1, Name = all.Item2.Method.Name.Replace("_ItemClick", "") };
                 item.ItemClick += all.Item2;
                 barMgr.Items.Add(item);
                 barMain.AddItem(item);
