@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Quest.Tuning.Common;
+using Quest.Tuning.MessageBox;
 using Quest.Tuning.ProductModules;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
@@ -11,7 +13,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         /// <summary>
         /// The start: a window holding the Plan Guide Manager with its status bar; the layouts are
         /// loaded when it shows, saved (CloseAll_Request) when it closes and reset from the Layout menu, as the host
-        /// program offers them. The other modules' stand-in joins it.
+        /// program offers them; it closes only when the controller allows it. The other modules' stand-in joins it.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -28,10 +30,21 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             window.Controls.Add(manager);
             window.Controls.Add(statusPanel);
             manager.StartStatusBar(statusPanel);
-            TProductModulesStandIn.Start(window);
+            TWinBaseController host = TProductModulesStandIn.Start(window);
             window.MainMenuStrip.Items.Add(new ToolStripMenuItem("&Layout", null, new ToolStripMenuItem("&Reset", null, (sender, e) => manager.ResetDefaultLayout())));
             window.Shown += (sender, e) => manager.LoadLayout();
-            window.FormClosing += (sender, e) => manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
+            window.FormClosing += (sender, e) =>
+            {
+                // the host asks each module's controller before it ends
+                WFSProgramTerminate answer = host.ExecuteInControllerImmediately(TMessageLocation.PlanGuideCtr, WorkflowControllerCommandType.QueryTuningSrv_AllowKillRequested, null) as WFSProgramTerminate;
+                if (answer != null && !answer.AllowedToTerminate)
+                {
+                    ShowMessage.Warning(rsString.CloseWhileJobsRun, MessageBoxButtons.OK);
+                    e.Cancel = true;
+                    return;
+                }
+                manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
+            };
             return window;
         }
     }

@@ -263,6 +263,55 @@ namespace PlanGuideManager.Tests
         }
 
         [Fact]
+        public void ClosingWhileAJobRunsIsRefusedWithAWarningAndWorksOnceItIsDone()
+        {
+            using (TUiHarness ui = new TUiHarness())
+            {
+                ui.AddServer("SQLBIG01", 300);
+                ui.OpenSession("SQLBIG01", "BigDB");
+                Listed(ui, 300);
+                List<string> boxes = new List<string>();
+                ui.OnDialog = f =>
+                {
+                    boxes.Add(MessageText(f));
+                    f.BeginInvoke(new Action(f.Close));
+                    return true;
+                };
+                Click(ui, "Disable All");
+                ui.Window.Close();
+                Assert.Equal(new[] { rsString.CloseWhileJobsRun }, boxes);
+                Assert.True(ui.Window.Visible);
+                Done(ui, () => ui.Session.PlanGuides.All(p => !p.IsEnable));
+                ui.Window.Close();
+                Assert.False(ui.Window.Visible);
+                Assert.Single(boxes);
+                Assert.True(File.Exists(Path.Combine(SaveLoadLayout.LayoutFolder, "MgrPlanGuideBarMgr.xml")));
+            }
+        }
+
+        [Fact]
+        public void TheProgressBarShowsTheStateOfTheSessionInFront()
+        {
+            using (TUiHarness ui = new TUiHarness())
+            {
+                ui.AddServer("SQLBIG01", 300);
+                ui.OpenSession("SQLDEV02", "SalesDB");
+                Listed(ui, 1);
+                ui.OpenSession("SQLBIG01", "BigDB");
+                Listed(ui, 300);
+                Func<bool> bar = () => All(ui.Window).OfType<MarqueeProgressBarControl>().Single().Visible;
+                Click(ui, "Disable All");
+                ui.Pump(() => Field<Control>(All(ui.Window).OfType<ucManagePlanGuideStatusBar>().Single(), "lblStatusBarRightText").Text == "Disabling plan guides...");
+                Assert.True(bar());
+                // the other session lists its guides again, behind the running job: that is its own state
+                ui.Header.SessionHeader.SelectedPage = ui.Tabs[0];
+                ui.Pump(() => ui.Session.GroupName == "SQLDEV02");
+                Assert.True(bar());
+                Done(ui, () => ui.Session.GroupName == "SQLDEV02");
+            }
+        }
+
+        [Fact]
         public void PlanGuideSettingsPersistForTheNextRun()
         {
             TParaMgrPG para = TParaMgrPG.Instance;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Quest.Tuning.Common;
 using Quest.Tuning.SQLSvr.Common;
 using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
@@ -117,6 +118,17 @@ namespace PlanGuideManager.Tests
             return Session;
         }
 
+        /// <summary>A server of the stand-in with one database, BigDB, of aGuides SQL plan guides: its jobs take a while.</summary>
+        public void AddServer(string aName, int aGuides)
+        {
+            new XElement("Server", new XAttribute("Name", aName), new XAttribute("ProductVersion", "15.0.4153.1"), new XAttribute("Edition", "Enterprise Edition (64-bit)"),
+                new XAttribute("EngineEdition", 3), new XAttribute("DefaultDatabase", "master"), new XElement("Database", new XAttribute("Name", "master")),
+                new XElement("Database", new XAttribute("Name", "BigDB"), Enumerable.Range(1, aGuides).Select(i => new XElement("PlanGuide", new XAttribute("Id", 65535 + i),
+                    new XAttribute("Name", "PG_" + i), new XAttribute("ScopeType", "SQL"), new XAttribute("Disabled", false), new XAttribute("Created", DateTime.Today),
+                    new XAttribute("Modified", DateTime.Today), new XElement("Statement", "SELECT " + i + ";"), new XElement("Batch", "SELECT " + i + ";"),
+                    new XElement("Hints", "OPTION (MAXDOP 1)"))))).Save(Path.Combine(Folder, "data", aName + ".xml"));
+        }
+
         /// <summary>Waits until the grid shows the session's plan guides, as many as expected.</summary>
         public void WaitListed(int aCount)
         {
@@ -158,8 +170,8 @@ namespace PlanGuideManager.Tests
 
         public void Dispose()
         {
-            FTimer.Stop();
             Window.Close();
+            FTimer.Stop();
             Window.Dispose();
             Application.DoEvents();
             try

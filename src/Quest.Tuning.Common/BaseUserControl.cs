@@ -79,7 +79,7 @@ namespace Quest.Tuning.Common
         }
 
         /// <summary>The search of the mid UIs' jobs; a screen that counts them for its status bar hides it.</summary>
-        public ConcurrentSearchingRtn ConcurrentManipulationWithCounting(ref List<TConcurrentSearchingObj> aSearchingObjs)
+        public virtual ConcurrentSearchingRtn ConcurrentManipulationWithCounting(ref List<TConcurrentSearchingObj> aSearchingObjs)
         {
             return ConcurrentManipulation(ref aSearchingObjs);
         }

@@ -64,11 +64,11 @@ namespace Quest.Tuning.ProductModules
             };
         }
 
-        /// <summary>Registers the modules and the host's UI controller; the host window's Modules menu opens the modules' window.</summary>
-        public static void Start(Form aHost)
+        /// <summary>Registers the modules and the host's UI controller, which it returns; the host window's Modules menu opens the modules' window.</summary>
+        public static TWinBaseController Start(Form aHost)
         {
             TProductModulesStandIn modules = new TProductModulesStandIn();
-            new THostUIControllerStandIn();
+            THostUIControllerStandIn host = new THostUIControllerStandIn();
             modules.FWindow.Owner = aHost;
             IntPtr handle = modules.FWindow.Handle; // made now: requests from other threads are marshalled to it
             aHost.FormClosed += (s, e) => modules.FWindow.Dispose();
@@ -76,6 +76,7 @@ namespace Quest.Tuning.ProductModules
             menu.Items.Add(new ToolStripMenuItem("&Modules", null, new ToolStripMenuItem("&SQL Lab / Plan Control...", null, (s, e) => modules.ShowWindow())));
             aHost.Controls.Add(menu);
             aHost.MainMenuStrip = menu;
+            return host;
         }
 
         #region Requests of the controllers

@@ -69,6 +69,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
         }
         
+        internal static string CloseWhileJobsRun {
+            get {
+                return ResourceManager.GetString("CloseWhileJobsRun", resourceCulture);
+            }
+        }
+        
         internal static string CheckConcurrentError_Head {
             get {
                 return ResourceManager.GetString("CheckConcurrentError_Head", resourceCulture);

@@ -535,7 +535,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         #endregion
         #endregion
 
-        public ConcurrentSearchingRtn ConcurrentManipulationWithCounting(ref List<TConcurrentSearchingObj> aListOfConcurrentSearchObjs)
+        public override ConcurrentSearchingRtn ConcurrentManipulationWithCounting(ref List<TConcurrentSearchingObj> aListOfConcurrentSearchObjs)
         {
             ConcurrentSearchingRtn rtnConcurrentSearchingRtn;
             bool flagCheckProgressBar = false;
