@@ -100,6 +100,34 @@ namespace PlanGuideManager.Tests
         }
 
         [Fact]
+        public void ASqlLoginWithAWrongPasswordIsRefusedAndTheRightOneOpensTheSession()
+        {
+            using (TUiHarness ui = new TUiHarness())
+            {
+                List<string> errors = new List<string>();
+                ui.OnDialog = f =>
+                {
+                    Form conn = Application.OpenForms.OfType<frmSelectConnection>().Single();
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        errors.Add(MessageText(f));
+                        f.BeginInvoke(new Action(f.Close));
+                        Field<TextBox>(conn, "txtPassword").Text = "Secret#1";
+                        conn.BeginInvoke(new Action(() => Call(conn, "btnOK_Click", null, EventArgs.Empty)));
+                        return true;
+                    }
+                    Field<ComboBox>(f, "cmbAuthentication").SelectedIndex = 1;
+                    Field<TextBox>(f, "txtLogin").Text = "pgadmin";
+                    Field<TextBox>(f, "txtPassword").Text = "secret#1";
+                    return Connect(f, "SQLPROD01", "SalesDB");
+                };
+                ui.Header.SessionHeader.btnCreate.PerformClick();
+                Listed(ui, 5);
+                Assert.Equal(new[] { "Login failed for user 'pgadmin'." }, errors);
+            }
+        }
+
+        [Fact]
         public void RefreshListsAgainWithStatusTextProgressAndTotals()
         {
             using (TUiHarness ui = Prod())

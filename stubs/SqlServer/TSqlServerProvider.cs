@@ -3,6 +3,7 @@
 // one XML file <DataFolder>/<server>.xml and answers only the T-SQL that the Plan Guide Manager sends: server
 // properties, DB_NAME(), sys.databases, sys.plan_guides, sys.fn_validate_plan_guide, OBJECT_DEFINITION,
 // sp_create_plan_guide and sp_control_plan_guide (ENABLE, DISABLE, DROP). Changes are written back to the file.
+// A connection with a SQL login (User ID, Password) opens only for a <Login Name Password> of the server file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,6 +81,8 @@ namespace SqlServerStandIn
         private string FConnectionString = "";
         private string FServer = "";
         private string FDatabase = "";
+        private string FUser = "";
+        private string FPassword = "";
         private string FVersion = "";
         private ConnectionState FState = ConnectionState.Closed;
 
@@ -92,6 +95,9 @@ namespace SqlServerStandIn
                 DbConnectionStringBuilder lBuilder = new DbConnectionStringBuilder { ConnectionString = FConnectionString };
                 FServer = Value(lBuilder, "Data Source", "Server", "Address", "Addr");
                 FDatabase = Value(lBuilder, "Initial Catalog", "Database");
+                bool lIntegrated = new[] { "true", "yes", "sspi" }.Contains(Value(lBuilder, "Integrated Security", "Trusted_Connection").ToLowerInvariant());
+                FUser = lIntegrated ? "" : Value(lBuilder, "User ID", "UID", "User");
+                FPassword = Value(lBuilder, "Password", "PWD");
             }
         }
 
@@ -105,6 +111,11 @@ namespace SqlServerStandIn
             string lDatabase = FDatabase;
             TSqlServerCommand.Run(FServer, null, (aServer, aDb) =>
             {
+                // a SQL login (User ID) must be one of the server's logins, with its password; Windows authentication is accepted
+                if (FUser != "" && !aServer.Elements("Login").Any(l => (string)l.Attribute("Name") == FUser && (string)l.Attribute("Password") == FPassword))
+                {
+                    throw new TSqlServerException(18456, string.Format("Login failed for user '{0}'.", FUser));
+                }
                 FVersion = (string)aServer.Attribute("ProductVersion");
                 lDatabase = string.IsNullOrEmpty(lDatabase) ? (string)aServer.Attribute("DefaultDatabase") ?? "master" : lDatabase;
                 if (TSqlServerCommand.FindDatabase(aServer, lDatabase) == null)
