@@ -182,12 +182,12 @@ namespace PlanGuideManager.Tests
         [InlineData("SQLLEGACY05", DBVersions.SQL90, DBEditions.SQLSvrStandard)]
         public void TheConnectionLayerTellsVersionAndEdition(string aServer, DBVersions aVersion, DBEditions aEdition)
         {
-            TDBAccessHelper lHelper = new TDBAccessHelper("Data Source=" + aServer + ";User ID=dba");
+            TDBAccessHelper lHelper = new TDBAccessHelper("Data Source=" + aServer + ";Integrated Security=True");
             Assert.Equal(aVersion, lHelper.SQLSvrVersion);
             Assert.Equal(aEdition, lHelper.SQLSvrEditions);
             Assert.Equal("master", lHelper.CurrentDatabase);
             Assert.Contains("master", lHelper.GetDatabaseList());
-            Assert.Equal(aServer + " (dba)", TConnectionManager.ReverseConnectionString(lHelper.ProfileString));
+            Assert.Equal(aServer, TConnectionManager.ReverseConnectionString(lHelper.ProfileString));
             Assert.Contains(aServer, TConnectionManager.GetServerNames());
             Assert.False(new TDBAccessHelper("Data Source=NOSUCHSERVER").CheckConnection());
         }

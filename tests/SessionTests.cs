@@ -124,6 +124,7 @@ namespace PlanGuideManager.Tests
                 ui.Header.SessionHeader.btnCreate.PerformClick();
                 Listed(ui, 5);
                 Assert.Equal(new[] { "Login failed for user 'pgadmin'." }, errors);
+                Assert.Equal("SQLPROD01 (pgadmin)", ui.Tabs[0].Text);
             }
         }
 
