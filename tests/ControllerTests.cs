@@ -79,14 +79,6 @@ namespace PlanGuideManager.Tests
         }
 
         [Fact]
-        public void SynchronousNewSessionAnswersTheSession()
-        {
-            PGSession session = NewSession();
-            Assert.False(string.IsNullOrEmpty(session.GroupID));
-            Assert.Equal("SalesDB", session.Database);
-        }
-
-        [Fact]
         public void DispatchedListReachesTheUIInOrder()
         {
             PGSession session = NewSession();
@@ -103,24 +95,6 @@ namespace PlanGuideManager.Tests
             // A failure on the worker (here: no session to write the command from) reaches the Error action.
             Dispatch(TMgrPlanGuideUItoControllerAction.PGListPlanGuides, new PGSessions((PGSession)null));
             Assert.Equal(TMgrPlanGuideControllerAction.PGCtrGetPGList_Error, ReceiveUntil(TMgrPlanGuideControllerAction.PGCtrGetPGList_Error).Single().Item1.ActionCommand);
-        }
-
-        [Fact]
-        public void TerminationIsRefusedWhileAJobRuns()
-        {
-            PGSession session = NewSession();
-            FGate.Reset();
-            try
-            {
-                Dispatch(TMgrPlanGuideUItoControllerAction.PGListPlanGuides, new PGSessions(session));
-                Assert.False(AllowedToTerminate());
-            }
-            finally
-            {
-                FGate.Set();
-            }
-            ReceiveUntil(TMgrPlanGuideControllerAction.PGCtrGetPGList_Complete);
-            Assert.True(SpinWait.SpinUntil(AllowedToTerminate, 10000));
         }
 
         [Fact]

@@ -31,7 +31,8 @@ namespace PlanGuideManager.Tests
                     return aDialog != null && aDialog(f);
                 }
                 FBoxes.Add(TUiHarness.MessageText(f));
-                return false;
+                f.Close();
+                return true;
             };
             ui.OpenSession(aServer, aDatabase);
             ui.WaitListed(aCount);

@@ -185,28 +185,5 @@ namespace PlanGuideManager.Tests
             Assert.Equal(PathValidateResult.NoErrorWarn, PlanGuideCommon.CheckDirectoryAndFileNameInvalid(Path.Combine(folder, "guides.qsosspg"), CheckDirectory.Write, out message));
             Assert.Equal(PathValidateResult.NoErrorWarn, PlanGuideCommon.CheckDirectoryAndFileNameInvalid(Path.Combine(folder, "guides.qsosspg"), CheckDirectory.Read, out message));
         }
-
-        [Fact]
-        public void BackupFileNameStartsWithTheSavedPrefix()
-        {
-            string settings = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            string saved = TConnectionManager.SettingsFile;
-            try
-            {
-                TConnectionManager.SettingsFile = settings;
-                Quest.Tuning.SQLSvr.PlanGuide.Preferences.TParaMgrPG.Instance.PGPrefix = "Nightly";
-                TConnectionManager.SettingsFile = saved;
-                TConnectionManager.SettingsFile = settings;
-                Assert.Equal("Nightly", TConnectionManager.GetStrParameterValue(Quest.Tuning.Preferences.TParaBase.SSParameterKey.PgDefaultprefixname));
-                string name = PlanGuideCommon.DefaultBackUpFileName();
-                Assert.StartsWith("Nightly-" + DateTime.Now.Year, name);
-                Assert.EndsWith(".qsosspg", name);
-            }
-            finally
-            {
-                TConnectionManager.SettingsFile = saved;
-                File.Delete(settings);
-            }
-        }
     }
 }

@@ -89,6 +89,8 @@ namespace PlanGuideManager.Tests
                         {
                             refusals.Add(TUiHarness.MessageText(f));
                             conn.BeginInvoke(new Action(() => conn.DialogResult = DialogResult.Cancel));
+                            f.Close();
+                            return true;
                         }
                         return Connect(f, target.Item1, target.Item2);
                     };

@@ -27,7 +27,8 @@ namespace PlanGuideManager.Tests
         public readonly Form Window;
         public readonly ucManagePlanBaseUserControl Manager;
         public readonly List<string> Messages = new List<string>();
-        /// <summary>Answers a dialog: return true when it was handled. Unhandled message boxes are closed and kept in Messages.</summary>
+        /// <summary>Answers a dialog: return true when it was handled. Unhandled message boxes are closed and kept in Messages,
+        /// which fails the test when the harness is disposed.</summary>
         public Func<Form, bool> OnDialog;
         private readonly System.Windows.Forms.Timer FTimer = new System.Windows.Forms.Timer { Interval = 200 };
         private readonly HashSet<Form> FHandled = new HashSet<Form>();
@@ -181,6 +182,7 @@ namespace PlanGuideManager.Tests
             catch (IOException)
             {
             }
+            Assert.True(Messages.Count == 0, "message boxes that the test did not answer: " + string.Join(" | ", Messages));
         }
     }
 }

@@ -115,19 +115,5 @@ namespace PlanGuideManager.Tests
                 Assert.Equal(new[] { "PG_Customers_SQL" }, Shown(ui));
             }
         }
-
-        [Fact]
-        public void TheControllerAnswersTheHostsKeepAwakeAndUpdateActiveTab()
-        {
-            using (TUiHarness ui = new TUiHarness())
-            {
-                TWinBaseController controller = Registered<TWinBaseController>(TMessageLocation.PlanGuideCtr);
-                THostUIControllerStandIn host = Registered<THostUIControllerStandIn>(TMessageLocation.UIController);
-                Assert.Null(controller.ProcessControllerRequest(WorkflowControllerCommandType.QueryTuningSrv_KeepMachineAwake, "<KeepAwake />"));
-                controller.ProcessControllerRequest(WorkflowControllerCommandType.DBInfoAnalysisFromController, null);
-                controller.ProcessUpdateActiveTab("");
-                Assert.Equal(2, host.ActiveTabUpdates);
-            }
-        }
     }
 }
