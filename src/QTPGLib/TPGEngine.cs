@@ -44,7 +44,6 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                 case "PGNewSession":
                 case "PGModifySession":
                 case "PGDeleteSession":
-                case "PGGetPlanGuideDetails":
                 case "PGGetPlanGuideObjDLLScript":
                     string lAnswer;
                     try
@@ -122,13 +121,6 @@ namespace Quest.Tuning.SQLSvr.PGEngine
                     lSession.Name = lSessionName ?? lSession.Name;
                     lSession.Modified = DateTime.Now;
                     return lSession.ToXml();
-                case "PGGetPlanGuideDetails":
-                    List<TPGInfo> lAll = Load(lHelper);
-                    return Group(lId, C_Success, new XElement("PlanGuides", Requested(aGroup).Select(n =>
-                    {
-                        TPGInfo g = Find(lAll, n) ?? throw new InvalidOperationException(NotFound(n));
-                        return g.ToXml(TPGInfo.El("DDLScript", g.ScopeType == "OBJECT" ? Definition(lHelper, g.ScopeSchema, g.ScopeObjName, g.ScopeObjID) : null));
-                    }).ToList()));
                 default:
                     List<XElement> lGuides = aGroup.Descendants("PlanGuide").ToList();
                     List<TPGInfo> lListed = lGuides.Any(e => string.IsNullOrEmpty((string)e.Element("ScopeObjName"))) ? Load(lHelper) : null;
@@ -449,12 +441,12 @@ namespace Quest.Tuning.SQLSvr.PGEngine
             };
         }
 
-        public XElement ToXml(params object[] aExtra)
+        public XElement ToXml()
         {
             return new XElement("PlanGuide", new XAttribute("ID", ID), new XAttribute("Enabled", Enabled ? "True" : "False"),
                 El("PlanGuideName", Name), El("Statement", Statement), El("ScopeType", ScopeType), El("ScopeBatch", ScopeBatch),
                 El("Parameters", Parameters), El("Hints", Hints), El("CreateDate", Date(Created)), El("ModifyDate", Date(Modified)),
-                El("ScopeObjName", ScopeObjName), El("ScopeSchema", ScopeSchema), El("ScopeObjID", ScopeObjID), El("ScopeObjType", ScopeObjType), aExtra);
+                El("ScopeObjName", ScopeObjName), El("ScopeSchema", ScopeSchema), El("ScopeObjID", ScopeObjID), El("ScopeObjType", ScopeObjType));
         }
 
         /// <summary>@module_or_batch: schema.object for OBJECT, the batch for SQL, NULL for TEMPLATE.</summary>

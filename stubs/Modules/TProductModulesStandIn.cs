@@ -3,7 +3,8 @@
 //   (OptimizeSQL_SQLRewrite_UI with WFSSQLToLab, OptimizeSQL_PlanControl_UI with WFSSQLTOPlanControl): a window shows
 //   what they received, and sends typed plan guide names back to the Plan Guide Manager as those modules do
 //   (SQLT_ManagePlanGuide with WFSOpenPGInMgrPGs, to TMessageLocation.PlanGuideCtr);
-// - the host's UI controller at TMessageLocation.UIController, which takes Controller_To_UI_UpdateActiveTab.
+// - the host's UI controller at TMessageLocation.UIController, which takes Controller_To_UI_UpdateActiveTab and shows it
+//   in a line of the window's Received box.
 // It derives from TWinBaseController, so it is compiled into the program (src/PlanGuideManager.csproj), not Stubs.dll.
 using System;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using System.Data.Common;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Quest.Tuning.Common;
 using Quest.Tuning.SQLSvr.Business.Common;
@@ -68,7 +68,7 @@ namespace Quest.Tuning.ProductModules
         public static TWinBaseController Start(Form aHost)
         {
             TProductModulesStandIn modules = new TProductModulesStandIn();
-            THostUIControllerStandIn host = new THostUIControllerStandIn();
+            THostUIControllerStandIn host = new THostUIControllerStandIn(modules.FReceived);
             modules.FWindow.Owner = aHost;
             IntPtr handle = modules.FWindow.Handle; // made now: requests from other threads are marshalled to it
             aHost.FormClosed += (s, e) => modules.FWindow.Dispose();
@@ -157,26 +157,22 @@ namespace Quest.Tuning.ProductModules
         #endregion
     }
 
-    /// <summary>The host program's UI controller: it takes Controller_To_UI_UpdateActiveTab (the host's one window is the module's tab).</summary>
+    /// <summary>The host program's UI controller: it takes Controller_To_UI_UpdateActiveTab (the host's one window is the module's tab)
+    /// and shows it in a line of the modules' Received box.</summary>
     public class THostUIControllerStandIn : TWinBaseController
     {
-        private int FActiveTabUpdates;
+        private readonly TextBox FReceived;
 
-        public THostUIControllerStandIn() : base(TMessageLocation.UIController, null, 0)
+        public THostUIControllerStandIn(TextBox aReceived) : base(TMessageLocation.UIController, null, 0)
         {
-        }
-
-        /// <summary>How many times a controller asked to update the active tab.</summary>
-        public int ActiveTabUpdates
-        {
-            get { return Volatile.Read(ref FActiveTabUpdates); }
+            FReceived = aReceived;
         }
 
         public override object ProcessControllerRequest(object aCommand, object aMessage)
         {
             if (UIControllerCommandType.Controller_To_UI_UpdateActiveTab.Equals(aCommand))
             {
-                Interlocked.Increment(ref FActiveTabUpdates);
+                FReceived.FindForm().BeginInvoke(new Action(() => FReceived.AppendText("Host UI controller: " + aCommand + "\r\n")));
             }
             return null;
         }

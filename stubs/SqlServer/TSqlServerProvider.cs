@@ -63,15 +63,12 @@ namespace SqlServerStandIn
     #endregion
 
     #region TSqlServerException
-    /// <summary>An error that SQL Server raises, with its message number.</summary>
+    /// <summary>An error that SQL Server raises, with its message number as the error code.</summary>
     public sealed class TSqlServerException : DbException
     {
-        public TSqlServerException(int aNumber, string aMessage) : base(aMessage)
+        public TSqlServerException(int aNumber, string aMessage) : base(aMessage, aNumber)
         {
-            Number = aNumber;
         }
-
-        public int Number { get; }
     }
     #endregion
 
