@@ -102,15 +102,16 @@ namespace Quest.Tuning.Common
             Apply(tmpLayout, aManager.Bars, b => "Bar:" + b.BarName, (Bar b, XElement e) => b.Visible = Int(e, "Visible", 1) == 1);
             Apply(tmpLayout, aManager.Items, i => i.Name, (BarItem i, XElement e) => i.PaintStyle = (BarItemPaintStyle)Int(e, "PaintStyle", (int)i.PaintStyle));
             // each link to its saved position, the lowest first, so that the links placed before it stay
+            Func<BarItemLink, int> tmpSaved = l => Int(tmpLayout.Elements("Item").FirstOrDefault(e => (string)e.Attribute("Name") == l.Item.Name) ?? new XElement("Item"), "Index", -1);
             foreach (Bar tmpBar in tmpLayout == null ? Enumerable.Empty<Bar>() : aManager.Bars)
             {
-                foreach (var tmpMove in tmpBar.ItemLinks.Select(l => new { Link = l, Index = Int(tmpLayout.Elements("Item").FirstOrDefault(e => (string)e.Attribute("Name") == l.Item.Name) ?? new XElement("Item"), "Index", -1) })
-                    .Where(m => m.Index >= 0).OrderBy(m => m.Index).ToList())
+                foreach (BarItemLink tmpLink in tmpBar.ItemLinks.Where(l => tmpSaved(l) >= 0).OrderBy(tmpSaved).ToList())
                 {
-                    if (tmpBar.ItemLinks.IndexOf(tmpMove.Link) != tmpMove.Index)
+                    int tmpIndex = tmpSaved(tmpLink);
+                    if (tmpBar.ItemLinks.IndexOf(tmpLink) != tmpIndex)
                     {
-                        tmpBar.RemoveLink(tmpMove.Link);
-                        tmpBar.InsertItem(tmpMove.Index < tmpBar.ItemLinks.Count ? tmpBar.ItemLinks[tmpMove.Index] : null, tmpMove.Link.Item).BeginGroup = tmpMove.Link.BeginGroup;
+                        tmpBar.RemoveLink(tmpLink);
+                        tmpBar.InsertItem(tmpIndex < tmpBar.ItemLinks.Count ? tmpBar.ItemLinks[tmpIndex] : null, tmpLink.Item).BeginGroup = tmpLink.BeginGroup;
                     }
                 }
             }
