@@ -13,7 +13,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         /// <summary>
         /// The start: a window holding the Plan Guide Manager with its status bar; the layouts are
         /// loaded when it shows, saved (CloseAll_Request) when it closes and reset from the Layout menu, as the host
-        /// program offers them; it closes only when the controller allows it. The other modules' stand-in joins it.
+        /// program offers them; a reset takes effect at the next start, so the close that follows it saves none; it closes only when the controller allows it. The other modules' stand-in joins it.
         /// </summary>
         [STAThread]
         private static void Main()
@@ -31,7 +31,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             window.Controls.Add(statusPanel);
             manager.StartStatusBar(statusPanel);
             TWinBaseController host = TProductModulesStandIn.Start(window);
-            window.MainMenuStrip.Items.Add(new ToolStripMenuItem("&Layout", null, new ToolStripMenuItem("&Reset", null, (sender, e) => manager.ResetDefaultLayout())));
+            bool layoutReset = false;
+            window.MainMenuStrip.Items.Add(new ToolStripMenuItem("&Layout", null, new ToolStripMenuItem("&Reset", null, (sender, e) => { manager.ResetDefaultLayout(); layoutReset = true; })));
             window.Shown += (sender, e) => manager.LoadLayout();
             window.FormClosing += (sender, e) =>
             {
@@ -43,7 +44,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     e.Cancel = true;
                     return;
                 }
-                manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
+                if (!layoutReset)
+                {
+                    manager.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
+                }
             };
             return window;
         }

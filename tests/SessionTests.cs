@@ -270,10 +270,7 @@ namespace PlanGuideManager.Tests
                 // three close-and-start cycles, then Layout > Reset and a start with the designer's layout
                 for (int run = 0; run < 4; run++)
                 {
-                    if (run < 3)
-                    {
-                        window.Close();
-                    }
+                    window.Close();
                     window.Dispose();
                     TUiHarness.ResetController();
                     window = Program.CreateMainWindow();
@@ -285,7 +282,7 @@ namespace PlanGuideManager.Tests
                     ui.Pump(() => layout(main) == (run < 3 ? saved : designer), 3000);
                     if (run == 2)
                     {
-                        manager.ResetDefaultLayout();
+                        window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Layout").DropDownItems[0].PerformClick();
                         Assert.Empty(Directory.GetFiles(SaveLoadLayout.LayoutFolder, "*", SearchOption.AllDirectories));
                     }
                 }
