@@ -171,6 +171,9 @@ namespace PlanGuideManager.Tests
 
         public void Dispose()
         {
+            // the window closes only once the controller's jobs are done: wait for the last one's end (its Complete)
+            TPlanGuideController controller = (TPlanGuideController)typeof(TPlanGuideController).GetField("FPlanGuideController", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Pump(() => ((WFSProgramTerminate)controller.ProcessControllerRequest(WorkflowControllerCommandType.QueryTuningSrv_AllowKillRequested, null)).AllowedToTerminate);
             Window.Close();
             FTimer.Stop();
             Window.Dispose();
