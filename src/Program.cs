@@ -13,7 +13,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         /// <summary>
         /// The start: a window holding the Plan Guide Manager with its status bar; the layouts are
         /// loaded when it shows, saved (CloseAll_Request) when it closes and reset from the Layout menu, as the host
-        /// program offers them; a reset takes effect at the next start, so the close that follows it saves none; it closes only when the controller allows it. The other modules' stand-in joins it.
+        /// program offers them; a reset takes effect at the next start, so the close that follows it saves none;
+        /// it closes only when the controller allows it. The other modules' stand-in joins it.
         /// </summary>
         [STAThread]
         private static void Main()
