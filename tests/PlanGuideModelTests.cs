@@ -116,6 +116,7 @@ namespace PlanGuideManager.Tests
             Assert.Equal("Sales", session.Database);
             Assert.Equal(new[] { "pg1", "pg2" }, session.PlanGuides.Select(p => p.Name));
             Assert.Same(session, sessions.GetPGSessionById("1"));
+            Assert.Null(sessions.GetPGSessionById("2"));
         }
 
         [Fact]

@@ -93,6 +93,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             PGSession tmpPGSession = new PGSession();
             tmpPGSession.GroupID = aSessionId;
             int index = PGSessionList.IndexOf(tmpPGSession);
+            if (index < 0)
+            {
+                return null;
+            }
             return PGSessionList[index];
         }
 

@@ -78,13 +78,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             StringBuilder sbDefaultFileName = new StringBuilder();
             sbDefaultFileName.Append(TParaMgrPG.Instance.PGPrefix);
             sbDefaultFileName.Append("-");
-            sbDefaultFileName.Append(DateTime.Now.Year);
-            sbDefaultFileName.Append(DateTime.Now.Month);
-            sbDefaultFileName.Append(DateTime.Now.Day);
+            DateTime lNow = DateTime.Now;
+            sbDefaultFileName.Append(lNow.Year);
+            sbDefaultFileName.Append(lNow.Month.ToString("00"));
+            sbDefaultFileName.Append(lNow.Day.ToString("00"));
             sbDefaultFileName.Append("-");
-            sbDefaultFileName.Append(DateTime.Now.Hour);
-            sbDefaultFileName.Append(DateTime.Now.Minute);
-            sbDefaultFileName.Append(DateTime.Now.Second);
+            sbDefaultFileName.Append(lNow.Hour.ToString("00"));
+            sbDefaultFileName.Append(lNow.Minute.ToString("00"));
+            sbDefaultFileName.Append(lNow.Second.ToString("00"));
             sbDefaultFileName.Append(".qsosspg");
             return sbDefaultFileName.ToString();
         }
@@ -328,13 +329,24 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 username = rule.IdentityReference.Value;
                 if (currentUserName.Equals(username))
                 {
+                    if (rule.AccessControlType == System.Security.AccessControl.AccessControlType.Deny
+                        && (rule.FileSystemRights & System.Security.AccessControl.FileSystemRights.ReadData) != 0)
+                    {
+                        aEorrMsg = string.Format(rsString.WithOutPremission, aPath);
+                        return false;
+                    }
                     rightsQueue.Enqueue(rule.FileSystemRights);
                 }
             }
-            if (rightsQueue.Count == 3)
+            if (rightsQueue.Count > 0)
             {
-                System.Security.AccessControl.FileSystemRights fs = rightsQueue.Dequeue();
-                switch (fs)
+                // The user's rules together decide: readable when they grant ReadData (List folder), the bit the switch sees.
+                System.Security.AccessControl.FileSystemRights fs = 0;
+                while (rightsQueue.Count > 0)
+                {
+                    fs |= rightsQueue.Dequeue();
+                }
+                switch (fs & System.Security.AccessControl.FileSystemRights.ReadData)
                 {
                     case System.Security.AccessControl.FileSystemRights.ReadData:                                               // 1
                     case System.Security.AccessControl.FileSystemRights.ExecuteFile:                                            // 32
@@ -373,6 +385,16 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
             else
             {
+                // No rule names the user (the rights come through groups): readable when its entries can be read.
+                try
+                {
+                    Directory.GetFileSystemEntries(aPath);
+                }
+                catch (Exception e)
+                {
+                    aEorrMsg = string.Format(rsString.WithOutPremission, aPath) + " " + e.Message;
+                    return false;
+                }
                 aEorrMsg = null;
                 return true;
             }

@@ -483,7 +483,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
       if( aPG.PlanXML != null )
         this.FPlanXML = aPG.PlanXML;
       if (!string.IsNullOrEmpty(aPG.Message))
-        this.FMessage = aPG.Message;
+        this.Message = aPG.Message;
     }
     #endregion
     #region Plan Guide Xml format

@@ -83,7 +83,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             get { return TConnectionManager.GetStrParameterValue(TParaBase.SSParameterKey.ExportColDefineKey); }
             set
             {
-                if (FDefaultExportDictory != value)
+                if (DefaultExportDictory != value)
                 {
                     FDefaultExportDictory = value;
                     TConnectionManager.SetParameterValue(TParaBase.SSParameterKey.ExportColDefineKey, FDefaultExportDictory);
@@ -97,7 +97,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             get { return TConnectionManager.GetStrParameterValue(TParaBase.SSParameterKey.PGBackUpPath); }
             set
             {
-                if (FDefaultBackUpDictory != value)
+                if (DefaultBackUpDictory != value)
                 {
                     FDefaultBackUpDictory = value;
                     TConnectionManager.SetParameterValue(TParaBase.SSParameterKey.PGBackUpPath, FDefaultBackUpDictory);
