@@ -141,8 +141,10 @@ namespace PlanGuideManager.Tests
                 ui.OpenSession("SQLDEV02", "SalesDB");
                 ui.WaitListed(1);
                 string[] skip = null, replace = null;
+                frmOperationPlanGuides first = null;
                 RunDialog(ui, "btnImportSelected_ItemClick", d =>
                 {
+                    first = d;
                     SetOptions(d, file, false, null);
                     skip = RunToResult(ui, d);
                     F<Button>(d, "btnClose").PerformClick();
@@ -158,6 +160,8 @@ namespace PlanGuideManager.Tests
                     F<Button>(d, "btnClose").PerformClick();
                 });
                 Assert.Equal("Imported: 5 processed, 1 failed, 4 replaced, 4 backed up.", replace[0]);
+                Assert.True(first.IsDisposed);
+                Assert.All(new[] { "SetResultDataSource", "UpdateRunResultHeader", "ChangeTab", "UpdateAnyJobInProcess" }, n => Assert.Null(F<Delegate>(ui.MainUI, n)));
                 Assert.Equal(4, replace.Count(r => r.EndsWith("=Replaced")));
                 Assert.Contains("OPTION (MAXDOP 4)", File.ReadAllText(backup));
                 ui.WaitListed(4);

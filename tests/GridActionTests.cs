@@ -131,6 +131,10 @@ namespace PlanGuideManager.Tests
                 ui.Pump(() => Status(ui) == "Plan guides validated: 5 processed, 0 failed.");
                 Assert.All(ui.Session.PlanGuides.Where(p => p != missing), p => Assert.Equal(TPGEnabled.True, p.IsValid));
                 Assert.Equal(2, missing.MessageList.Count);
+
+                ui.Grid.SetAndDoFilter(TUiHarness.Field<ComboBoxEdit>(ui.Grid, "cmbFilter").Properties.Items.IndexOf("Name"), "Orders", "", true);
+                Click(ui, "btnValidateAll_ItemClick");
+                ui.Pump(() => Status(ui) == "Plan guides validated: 3 processed, 0 failed.");
             }
         }
 

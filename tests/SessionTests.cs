@@ -202,6 +202,9 @@ namespace PlanGuideManager.Tests
             {
                 Call(ui.Grid, "grdViewPlanGuide_KeyDown", ui.View, new KeyEventArgs(Keys.Control | Keys.F));
                 Assert.True(ui.Grid.FilterCriteriaVisable);
+                Field<ComboBoxEdit>(ui.Grid, "cmbFilter").EditValue = "Hint";
+                Call(ui.Grid, "comboxSQLHandle_QueryPopUp", null, new System.ComponentModel.CancelEventArgs());
+                Assert.Contains("OPTION (HASH JOIN)", Field<ComboBoxEdit>(ui.Grid, "comboxSQLHandle").Properties.Items.Cast<object>());
                 Field<ComboBoxEdit>(ui.Grid, "cmbFilter").EditValue = "Name";
                 Field<ComboBoxEdit>(ui.Grid, "comboxSQLHandle").EditValue = "Orders";
                 Field<SimpleButton>(ui.Grid, "btnFilter").PerformClick();

@@ -207,7 +207,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     var connString = e.ConnProfile.ProfileString;
                     tmpHelper = new TDBAccessHelper(connString);
                     if (ConnectionProfile.MatchVersionCategory(tmpHelper.SQLSvrVersion,
-                        new[] { DBVersionCategories.SQLSvrCloudDatabase }))
+                        new[] { DBVersionCategories.SQLSvrCloudDatabase, DBVersionCategories.SQLSvr2000 }))
                     {
                         if (ConnectionProfile.MatchVersionCategory(tmpHelper.SQLSvrVersion,
                         new[] { DBVersionCategories.SQLSvr2000 }))
@@ -815,6 +815,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             var keys = GetKeysToCheck(TAction.ModifySession, FCurrentSession);
             var objList = new List<TConcurrentSearchingObj>();
             var result = IsActionAllowed(TAction.ModifySession, keys, ref objList);
+            e.Cancel = result != ConcurrentSearchingRtn.Pass;
         }
     }
 }

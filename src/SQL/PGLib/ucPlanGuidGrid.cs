@@ -196,7 +196,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         {
             for (int count = 0; count < planGuidePopup.ItemLinks.Count; count++)
             {
-                if (planGuidePopup.LinksPersistInfo[count].Item.Name == aBtn.Name)
+                if (planGuidePopup.ItemLinks[count].Item.Name == aBtn.Name)
                 {
                     planGuidePopup.ItemLinks[count].Caption = aBtn.Caption;
                     planGuidePopup.ItemLinks[count].ImageIndex = aBtn.ImageIndex;
@@ -265,12 +265,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             }
                         }
                         break;
-                    case "Hints":
+                    case "FormalHints":
                         foreach (global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide aPG in aSourceList)
                         {
-                            if (!aList.Contains(aPG.Hints) && !string.IsNullOrEmpty(aPG.Hints))
+                            if (!aList.Contains(aPG.FormalHints) && !string.IsNullOrEmpty(aPG.FormalHints))
                             {
-                                aList.Add(aPG.Hints);
+                                aList.Add(aPG.FormalHints);
                             }
                         }
                         break;
@@ -301,12 +301,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             }
                         }
                         break;
-                    case "Parameters":
+                    case "FormalParameters":
                         foreach (global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide aPG in aSourceList)
                         {
-                            if (!aList.Contains(aPG.Parameters) && !string.IsNullOrEmpty(aPG.Parameters))
+                            if (!aList.Contains(aPG.FormalParameters) && !string.IsNullOrEmpty(aPG.FormalParameters))
                             {
-                                aList.Add(aPG.Parameters);
+                                aList.Add(aPG.FormalParameters);
                             }
                         }
                         break;
@@ -328,12 +328,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             }
                         }
                         break;
-                    case "ScopeBatch":
+                    case "FormalScopeBatch":
                         foreach (global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide aPG in aSourceList)
                         {
-                            if (!aList.Contains(aPG.ScopeBatch) && !string.IsNullOrEmpty(aPG.ScopeBatch))
+                            if (!aList.Contains(aPG.FormalScopeBatch) && !string.IsNullOrEmpty(aPG.FormalScopeBatch))
                             {
-                                aList.Add(aPG.ScopeBatch);
+                                aList.Add(aPG.FormalScopeBatch);
                             }
                         }
                         break;
@@ -774,7 +774,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     e.DisplayText = string.Empty;
                     rcText.X = rcText.X + C_Indent;
                     rcText.Width = rcText.Width - C_Indent;
-                    e.Appearance.DrawString(e.Cache, e.CellValue.ToString().Replace("\r\n", ""), rcText, CustomDrawCellDrawStringFormat);
+                    e.Appearance.DrawString(e.Cache, Convert.ToString(e.CellValue).Replace("\r\n", ""), rcText, CustomDrawCellDrawStringFormat);
+                    e.Handled = true;
                 }
             }
 
@@ -800,13 +801,17 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         aStr = "Unknown";
                     }
                     e.Appearance.DrawString(e.Cache, aStr, e.Bounds, CustomDrawCellDrawStringFormat);
+                    e.Handled = true;
                 }
             }
         }
         private void btnFilter_Click(object sender, EventArgs e)
         {
-            this.SetAndDoFilter(this.cmbFilter.SelectedIndex, this.comboxSQLHandle.EditValue.ToString(), "", true);
-            saveFilterCondtion(cmbFilter.SelectedIndex, comboxSQLHandle.EditValue.ToString(), ActiveFilterCondition);
+            this.SetAndDoFilter(this.cmbFilter.SelectedIndex, Convert.ToString(this.comboxSQLHandle.EditValue), "", true);
+            if (saveFilterCondtion != null)
+            {
+                saveFilterCondtion(cmbFilter.SelectedIndex, Convert.ToString(comboxSQLHandle.EditValue), ActiveFilterCondition);
+            }
         }
 
         private void grdViewPlanGuide_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)

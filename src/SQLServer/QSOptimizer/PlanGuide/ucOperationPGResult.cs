@@ -485,8 +485,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     }
                 }
             }
-            else
-                this.Cursor = Cursors.Default;
+            this.Cursor = Cursors.Default;
         }
         #endregion
 

@@ -822,6 +822,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             UpdateAnyJobInProcess += frm.UpdateAnyJobInProcess;
             frm.Text = "Migrate Selected Plan Guides";
             frm.ShowDialog();
+            SetResultDataSource -= frm.BindingData;
+            UpdateRunResultHeader -= frm.UpdateResultHeader;
+            ChangeTab -= frm.ChangeTabToResult;
+            UpdateAnyJobInProcess -= frm.UpdateAnyJobInProcess;
+            frm.Dispose();
         }
 
         private void btnMigrateAll_ItemClick(object sender, ItemClickEventArgs e)
@@ -837,6 +842,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             UpdateAnyJobInProcess += frm.UpdateAnyJobInProcess;
             frm.Text = "Migrate All Plan Guides";
             frm.ShowDialog();
+            SetResultDataSource -= frm.BindingData;
+            UpdateRunResultHeader -= frm.UpdateResultHeader;
+            ChangeTab -= frm.ChangeTabToResult;
+            UpdateAnyJobInProcess -= frm.UpdateAnyJobInProcess;
+            frm.Dispose();
         }
 
         private void btnImportSelected_ItemClick(object sender, ItemClickEventArgs e)
@@ -852,6 +862,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             UpdateAnyJobInProcess += frm.UpdateAnyJobInProcess;
             frm.Text = "Import Selected Plan Guides";
             frm.ShowDialog();
+            SetResultDataSource -= frm.BindingData;
+            UpdateRunResultHeader -= frm.UpdateResultHeader;
+            ChangeTab -= frm.ChangeTabToResult;
+            UpdateAnyJobInProcess -= frm.UpdateAnyJobInProcess;
+            frm.Dispose();
         }
 
         private void RefleshPlanGuideList()
@@ -874,6 +889,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             frm.SendCommand += new frmOperationPlanGuides.ContinueToEngine(SendCommand);
             frm.Text = "Export Selected Plan Guides";
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnExportAll_ItemClick(object sender, ItemClickEventArgs e)
@@ -884,6 +900,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             frm.SendCommand += new frmOperationPlanGuides.ContinueToEngine(SendCommand);
             frm.Text = "Export All Plan Guides";
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnRefresh_ItemClick(object sender, ItemClickEventArgs e)

@@ -408,7 +408,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         {
                             lSendSession.AddOrUpdatePlanGuide(lPlanguide);
                         }
-                        Action_OnGrid(TAction.ValidateAllPG, lActionScopeValiAll, FCurrentSession);
+                        Action_OnGrid(TAction.ValidateAllPG, lActionScopeValiAll, lSendSession);
                         break;
                     case TMgrPlanGuideUItoUIAction.PG_ValidateSelected:
                         TSqlsvrCommon.TActionScope lActionScopeValiSelect = (TSqlsvrCommon.TActionScope)bObject;
@@ -1427,6 +1427,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         this.Concurrent(lKeys, TPGProcessing.DeletePG, null, ConcurrentAction.CA_Release_Query);
                         lRtn = false;
                     }
+                    lDelWarnDialog.Dispose();
                     break;
                 case TAction.DeletePG:
                     //Scenario - select Delete Plans, flow are as below
@@ -1465,6 +1466,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         this.Concurrent(lKeys, TPGProcessing.DeletePG, null, ConcurrentAction.CA_Release_Query);
                         lRtn = false;
                     }
+                    lDelSelectWarnDialog.Dispose();
                     break;
                 case TAction.DeleteSession:
                     lRtn = base.ExecuteInController(TMgrPlanGuideUItoControllerAction.PGDeleteSession, lPGesion);
