@@ -109,11 +109,14 @@ namespace PlanGuideManager.Tests
                 PlanGuideCommon.Concurrent(manipulate, aKey, aAction, null, aConcurrentAction);
 
             Assert.Equal(ConcurrentSearchingRtn.Allow, Ask(session, TPGProcessing.ListPlanGuides, ConcurrentAction.CA_Action_Only_Check));
+            Assert.Equal(ConcurrentSearchingRtn.Allow, Ask(session, TPGProcessing.ListPlanGuides, ConcurrentAction.CA_Action_Only_Check));
             Assert.Equal(ConcurrentSearchingRtn.NotAllow, Ask(guide, TPGProcessing.EnablePG, ConcurrentAction.CA_Action_Start));
             Assert.Equal(ConcurrentSearchingRtn.NotAllow, Ask(guide, TPGProcessing.EnablePG, ConcurrentAction.CA_Action_Only_Check));
             Assert.Equal(ConcurrentSearchingRtn.SearchDone, Ask(session, TPGProcessing.LeaveLab, ConcurrentAction.MonitorObj_Queue));
             Assert.Equal(ConcurrentSearchingRtn.Allow, Ask(otherGuide, TPGProcessing.EnablePG, ConcurrentAction.CA_Action_Start));
 
+            Ask(session, TPGProcessing.ListPlanGuides, ConcurrentAction.CA_Release_Query);
+            Assert.Equal(ConcurrentSearchingRtn.NotAllow, Ask(guide, TPGProcessing.EnablePG, ConcurrentAction.CA_Action_Start));
             Ask(session, TPGProcessing.ListPlanGuides, ConcurrentAction.CA_Release_Query);
             Assert.Equal(ConcurrentSearchingRtn.Allow, Ask(guide, TPGProcessing.EnablePG, ConcurrentAction.CA_Action_Start));
             Assert.Equal(ConcurrentSearchingRtn.Pass, Ask(session, TPGProcessing.LeaveLab, ConcurrentAction.MonitorObj_Queue));

@@ -85,6 +85,10 @@ namespace PlanGuideManager.Tests
             PGSession lFailed = Dispatch(A.PGMigratePlanGuide, "PGMigrate", lMigrate).Single();
             Assert.Equal(TSessionStatus.Failed, lFailed.Status);
             Assert.Contains("server was not found", lFailed.ErrorMessage);
+
+            PGSession lClosed = Dispatch(A.PGEnableAllPlanGuides, "PGEnablePlanGuide", new PGSession { GroupID = "closed" }).Single();
+            Assert.Equal(TSessionStatus.Failed, lClosed.Status);
+            Assert.Contains("is not open", lClosed.ErrorMessage);
         }
 
         [Theory]

@@ -230,10 +230,11 @@ namespace Quest.Tuning.SQLSvr.PGEngine
             }
             catch (Exception e)
             {
-                // the screen reads per-guide results of these commands only: each requested guide carries the failure
+                // the screen reads per-guide results of these commands only: each requested guide carries the failure;
+                // with no guide named (act on all), the group carries it
                 string lError = aCommand == "PGDeletePlanGuide" ? "DelError" : aCommand == "PGEnablePlanGuide" ? "EnError"
                     : aCommand == "PGDisablePlanGuide" ? "DisError" : aCommand == "PGValidatePlanGuide" ? "ValidError" : null;
-                if (lError != null)
+                if (lError != null && lNames.Count > 0)
                 {
                     lNames.ForEach(n => aSend(PerGuide(lId, n, lError, () => throw e)));
                 }

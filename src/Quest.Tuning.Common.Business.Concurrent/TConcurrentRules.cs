@@ -37,7 +37,12 @@ namespace Quest.Tuning.Common.Business.Concurrent
                 {
                     foreach (TConcurrentSearchingObj obj in aSearchingObjs)
                     {
-                        FJobs.RemoveAll(j => j.Keys.SequenceEqual(obj.ConcurrentObj.Keys) && j.Action.Intersect(obj.ConcurrentObj.Action).Any());
+                        // one release ends one registration: another job of the action on the key still refuses
+                        int index = FJobs.FindIndex(j => j.Keys.SequenceEqual(obj.ConcurrentObj.Keys) && j.Action.Intersect(obj.ConcurrentObj.Action).Any());
+                        if (index >= 0)
+                        {
+                            FJobs.RemoveAt(index);
+                        }
                         obj.HitConcurrentRuleRtn = ConcurrentSearchingRtn.Allow;
                     }
                     return ConcurrentSearchingRtn.Allow;

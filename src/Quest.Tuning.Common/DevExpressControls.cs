@@ -100,6 +100,7 @@ namespace Quest.Tuning.Common
         /// <summary>Shows it at aLocation of its parent.</summary>
         public void Show(Point aLocation)
         {
+            FDrop?.Close(); // an open drop-down gives this back to its parent first
             ShowAt(Parent, aLocation);
         }
 
@@ -113,6 +114,7 @@ namespace Quest.Tuning.Common
         private void ShowAt(Control aControl, Point aLocation)
         {
             FDrop?.Close();
+            FDrop?.Dispose(); // the last drop-down is released; its host left it when it closed
             Control tmpOwner = Parent;
             SaveLoadLayout.LoadPopupSize(this, EditLayout.LayoutFileName);
             Location = Point.Empty;
@@ -123,6 +125,7 @@ namespace Quest.Tuning.Common
             FDrop.Closed += (s, e) =>
             {
                 Visible = false;
+                ((ToolStripDropDown)s).Items.Clear();
                 tmpOwner?.Controls.Add(this);
                 SaveLoadLayout.SavePopupSize(this, EditLayout.LayoutFileName);
                 EmptyEditClosed?.Invoke(this, new ClosedEventArgs(PopupCloseMode.Normal));

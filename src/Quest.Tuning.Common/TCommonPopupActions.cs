@@ -21,10 +21,11 @@ namespace Quest.Tuning.Common
                 }
             }
 
-            /// <summary>Shows aPopup at aPosition for a right click on the rows or the empty area, and on a column header when aOnColumnHeader.</summary>
+            /// <summary>Shows aPopup at aPosition for a right click on the rows or the empty area, on a column header when aOnColumnHeader
+            /// and on the footer when aOnFooter.</summary>
             public static void ShowGridMenu(object aView, GridMenuEventArgs e, PopupMenu aPopup, Point aPosition, bool aOnColumnHeader = true, bool aOnFooter = true)
             {
-                if (e.HitInfo == null || e.HitInfo.HitTest != GridHitTest.Column || aOnColumnHeader)
+                if (e.HitInfo == null || ((e.HitInfo.HitTest != GridHitTest.Column || aOnColumnHeader) && (e.HitInfo.HitTest != GridHitTest.Footer || aOnFooter)))
                 {
                     aPopup.ShowPopup(aPosition);
                 }

@@ -67,7 +67,7 @@ namespace Quest.Tuning.SQLSvr.Common
         }
 
         /// <summary>Makes aForm a fixed dialog: aBody fills it above aButtons, the first accepts and the last cancels.</summary>
-        public static void InitDialog(Form aForm, string aCaption, Size aClientSize, Control aBody, params Button[] aButtons)
+        public static void InitDialog(Form aForm, string aCaption, Size aClientSize, Control aBody, params SimpleButton[] aButtons)
         {
             FlowLayoutPanel lButtons = new FlowLayoutPanel();
             lButtons.Dock = DockStyle.Bottom;

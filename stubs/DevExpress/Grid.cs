@@ -995,7 +995,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    public enum GridHitTest { None, Row, RowCell, Column, EmptyRow }
+    public enum GridHitTest { None, Row, RowCell, Column, EmptyRow, Footer }
 
     public class GridHitInfo
     {
