@@ -764,6 +764,7 @@ namespace DevExpress.XtraEditors
         {
             ListBox tmpList = new ListBox();
             tmpList.IntegralHeight = false;
+            tmpList.Font = Font; // the editor's font, not the drop-down's larger one that the height would not fit
             foreach (object tmpItem in aItems)
             {
                 tmpList.Items.Add(aText(tmpItem));
