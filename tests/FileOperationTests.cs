@@ -12,7 +12,7 @@ using Xunit;
 
 namespace PlanGuideManager.Tests
 {
-    /// <summary>Export, import and migrate (J9-J11) through frmOperationPlanGuides as the toolbar opens it.</summary>
+    /// <summary>Export, import and migrate through frmOperationPlanGuides as the toolbar opens it.</summary>
     public class FileOperationTests
     {
         private readonly List<string> FShown = new List<string>();

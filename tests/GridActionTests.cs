@@ -15,7 +15,7 @@ using Xunit;
 
 namespace PlanGuideManager.Tests
 {
-    /// <summary>J6, J7, J8, J14 through the handlers of the toolbar/context menu items and the grid's check box.</summary>
+    /// <summary>Enable, disable, validate, delete and the concurrency warning, through the handlers of the toolbar/context menu items and the grid's check box.</summary>
     public class GridActionTests
     {
         private readonly List<string> FBoxes = new List<string>();

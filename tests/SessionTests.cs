@@ -351,12 +351,12 @@ namespace PlanGuideManager.Tests
             {
                 using (TUiHarness ui = Prod())
                 {
-                    para.PGPrefix = "J18";
+                    para.PGPrefix = "Nightly";
                     para.DefaultHightlightRGB = "1,2,3";
                     Click(ui, "Show Filter Panel");
                     TParaMgrPG next = (TParaMgrPG)Activator.CreateInstance(typeof(TParaMgrPG), true);
-                    Assert.Equal(new[] { "J18", "1,2,3", "T" }, new[] { next.PGPrefix, next.DefaultHightlightRGB, next.ShowFilterPanel });
-                    Assert.StartsWith("J18-", PlanGuideCommon.DefaultBackUpFileName());
+                    Assert.Equal(new[] { "Nightly", "1,2,3", "T" }, new[] { next.PGPrefix, next.DefaultHightlightRGB, next.ShowFilterPanel });
+                    Assert.StartsWith("Nightly-", PlanGuideCommon.DefaultBackUpFileName());
                 }
             }
             finally

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PlanGuideManager.Tests
 {
-    /// <summary>The workflow with the other modules (the stand-in the start registers) and the host's requests (J16, J17, J19).</summary>
+    /// <summary>The workflow with the other modules (the stand-in the start registers) and the host's requests.</summary>
     public class WorkflowTests
     {
         private static T Registered<T>(TMessageLocation aLocation)
