@@ -501,7 +501,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
       using (XmlWriter writer = XmlWriter.Create( sb, TXMLOperator.InterWriteSettings ))
       {
         writer.WriteStartDocument();
-        writer.WriteStartElement( "PlanGuide" );
+        writer.WriteStartElement( XMLNodeConst.XML_Node_PG );
         if (ID != null)
           writer.WriteAttributeString( C_PlanGuideID, FID );
         
@@ -551,9 +551,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     //Parse the xml format sending back by server
     public void FillDataFromXml( String aXml )
     {
-      using (StringReader fs = new StringReader( aXml ))
+      using (StringReader sr = new StringReader( aXml ))
       {
-        using (XmlReader xr = XmlReader.Create( fs ))
+        using (XmlReader xr = XmlReader.Create( sr ))
         {
           if (TXMLOperator.gotoNode(xr, XMLNodeConst.XML_Node_PG)) //move to "PlanGuide" node
           {
@@ -723,9 +723,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
       if (!string.IsNullOrEmpty( isEnabled ))
         sb.Append( "Enabled: " + isEnabled + "\r\n\r\n" );
 
-      var enabled = IsValid.ToString().Length > C_Max_ListColWidth ? IsValid.ToString().Substring( 0, C_Max_ListColWidth - 3 ) + "..." : IsValid.ToString();
-      if (!string.IsNullOrEmpty( enabled ))
-        sb.Append( "Valid/Invalid: " + enabled + "\r\n\r\n" );
+      var isValid = IsValid.ToString().Length > C_Max_ListColWidth ? IsValid.ToString().Substring( 0, C_Max_ListColWidth - 3 ) + "..." : IsValid.ToString();
+      if (!string.IsNullOrEmpty( isValid ))
+        sb.Append( "Valid/Invalid: " + isValid + "\r\n\r\n" );
 
       var date = ModifyDate.ToString().Length > C_Max_ListColWidth ? ModifyDate.ToString().Substring( 0, C_Max_ListColWidth - 3 ) + "..." : ModifyDate.ToString();
       if (!string.IsNullOrEmpty( date ))
@@ -743,7 +743,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     {
     }
 
-    #region IPropertyObject Members
+    #region INotifyPropertyChanged Members
     //Tag name and node name for plan guide message.
     public const String C_GUIDE_MESSAGE = "Message";
     public const String C_GUIDE_STATUES = "Status";

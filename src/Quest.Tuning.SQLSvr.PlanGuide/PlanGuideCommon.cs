@@ -131,8 +131,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     {
                         if (fileInfo.IsReadOnly == true)
                         {
-                            string tmpErrorString = string.Format(rsString.ReadOnlyFile, GetFileName(aPathString));
-                            aErorrMessage = tmpErrorString;
+                            aErorrMessage = string.Format(rsString.ReadOnlyFile, GetFileName(aPathString));
                             return PathValidateResult.ErrorPopErrorWindow;
                         }
                     }
@@ -211,7 +210,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
             else
             {
-                aErrMsg = aPathString + "\r\n The file name extension is missing.";
+                aErrMsg = aPathString + "\r\n " + rsString.ExtensionIsEmpty;
                 return PathValidateResult.ErrorPopErrorWindow;
             }
             return PathValidateResult.NoErrorWarn;

@@ -28,7 +28,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
 		private void hypMoreInfo_Click(object sender, EventArgs e)
 		{
-			TSqlsvrCommon.ShowSqlHelpTopic(this, 1057);
+			TSqlsvrCommon.ShowSqlHelpTopic(this, HelpTopics.SQL11_ManageAttachedPlanGuidesHelp);
 		}
 
 		private void initHelp()
