@@ -15,19 +15,19 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     {
         #region delegate
 
-        public delegate void delegate_GeneralProcSendTune(PGSession aPGSesion);
+        public delegate void delegate_Void_PGSession(PGSession aPGSesion);
 
         public event TConcurrentManipulation FConcurrentManipulation;
 
         #endregion
 
         private int FSelectrowCount = 1;
-        private bool FProgressBarViable = false;
+        private bool FProgressBarVisible = false;
 
         [Browsable(false)]
         public ucPlanGuidGrid PlanGuidGrid
         {
-            get { return ucPlanGuideMain.PlanGuidGuid; }
+            get { return ucPlanGuideMain.PlanGuidGrid; }
         }
 
         #region property
@@ -116,11 +116,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         {
             get
             {
-                return FProgressBarViable;
+                return FProgressBarVisible;
             }
             set
             {
-                FProgressBarViable = value;
+                FProgressBarVisible = value;
             }
         }
 
@@ -158,13 +158,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             InitializeComponent();
             ucPlanGuideSessionHeader.SessionHeader.BarManager.Images = this.imageCollection1;
             ucPlanGuideMain.FExecuteInUIToUserControl += new TGeneralProcInUI(ChildrenUI_ExecuteInUIToUserControl);
-            ucPlanGuideMain.PlanGuidGuid.SaveFilterConditionToCurrentSession += new SaveFilterCondition(SaveFilterConditionToCurrentSession);
+            ucPlanGuideMain.PlanGuidGrid.SaveFilterConditionToCurrentSession += new SaveFilterCondition(SaveFilterConditionToCurrentSession);
             FConcurrentManipulation += new TConcurrentManipulation(ChildrenUI_ConcurrentManipulation);
-            ucPlanGuideMain.PlanGuidGuid.MutiSelectEvent += PlanGuidGuid_MutiSelectEvent;
+            ucPlanGuideMain.PlanGuidGrid.MutiSelectEvent += PlanGuidGrid_MutiSelectEvent;
             initChildUIEvent();
         }
 
-        private void PlanGuidGuid_MutiSelectEvent(int aSelectrowCount)
+        private void PlanGuidGrid_MutiSelectEvent(int aSelectrowCount)
         {
             if (aSelectrowCount != FSelectrowCount)
             {
@@ -253,17 +253,17 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lRtn = Action_OnGrid(TAction.DeleteSession, TSqlsvrCommon.TActionScope.ActionScopeNone, bObject);
                         break;
                     case TMgrPlanGuideUItoUIAction.PG_FocuseSessionChanged:
-                        PGSession lPGSessionSpecial = (PGSession)bObject;
-                        ucPlanGuideMain.PlanGuidGuid.SetAndDoFilter(this.FCurrentSession.FilterSelectIndex, FCurrentSession.FilterCondition, FCurrentSession.GridFilterString, lPGSessionSpecial.IsDoFilter);
+                        PGSession lFocusedSession = (PGSession)bObject;
+                        ucPlanGuideMain.PlanGuidGrid.SetAndDoFilter(this.FCurrentSession.FilterSelectIndex, FCurrentSession.FilterCondition, FCurrentSession.GridFilterString, lFocusedSession.IsDoFilter);
                         ucPlanGuideMain.UpdateButtonFromRegister();
-                        ucPlanGuideMain.UpdateShowFilterPanelButton(!lPGSessionSpecial.IsDoFilter);
-                        if (lPGSessionSpecial.GroupID == null)
+                        ucPlanGuideMain.UpdateShowFilterPanelButton(!lFocusedSession.IsDoFilter);
+                        if (lFocusedSession.GroupID == null)
                         {
-                            FCurrentSession = lPGSessionSpecial;
+                            FCurrentSession = lFocusedSession;
                         }
                         else
                         {
-                            FCurrentSession = FSessionList.GetPGSessionById(lPGSessionSpecial.GroupID);
+                            FCurrentSession = FSessionList.GetPGSessionById(lFocusedSession.GroupID);
                             PGSession lPGSessionWithoutJobs = (PGSession)FCurrentSession.CloneWithoutJobs();
                             Action_OnGrid(TAction.GetPlanGuides, TSqlsvrCommon.TActionScope.ActionScopeNone, lPGSessionWithoutJobs);
                         }
@@ -271,11 +271,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         break;
 
                     case TMgrPlanGuideUItoUIAction.PG_SendPGFromPGManagerToSQLLab:
-                        WFSSQLToLab lObjToSolLab = new WFSSQLToLab();
-                        lObjToSolLab.ConnectionProfile = FCurrentSession.ConnectionProfile;
-                        lObjToSolLab.SetDatabase = FCurrentSession.Database;
-                        lObjToSolLab.SQLText = (string)bObject;
-                        base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.SendPlanGuideFromPGManagerToSQLLab, lObjToSolLab);
+                        WFSSQLToLab lObjToSQLLab = new WFSSQLToLab();
+                        lObjToSQLLab.ConnectionProfile = FCurrentSession.ConnectionProfile;
+                        lObjToSQLLab.SetDatabase = FCurrentSession.Database;
+                        lObjToSQLLab.SQLText = (string)bObject;
+                        base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.SendPlanGuideFromPGManagerToSQLLab, lObjToSQLLab);
                         break;
                     case TMgrPlanGuideUItoUIAction.PG_SendPGFromPGManagerToPlanControl:
                         WFSSQLTOPlanControl lObjToPlanControl = (WFSSQLTOPlanControl)bObject;
@@ -297,9 +297,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     case TMgrPlanGuideUItoUIAction.PG_BeforeFocuseSessionChange:
                         PGSession lPGSession = (PGSession)bObject;
                         if (lPGSession == null) break;
-                        lPGSession.FilterSelectIndex = this.ucPlanGuideMain.PlanGuidGuid.FilterSelectIndex;
-                        lPGSession.FilterCondition = this.ucPlanGuideMain.PlanGuidGuid.FilterCondition;
-                        if (!String.IsNullOrEmpty(ucPlanGuideMain.PlanGuidGuid.ActiveFilterCondition) )
+                        lPGSession.FilterSelectIndex = this.ucPlanGuideMain.PlanGuidGrid.FilterSelectIndex;
+                        lPGSession.FilterCondition = this.ucPlanGuideMain.PlanGuidGrid.FilterCondition;
+                        if (!String.IsNullOrEmpty(ucPlanGuideMain.PlanGuidGrid.ActiveFilterCondition) )
                         {
                             lPGSession.IsDoFilter = true;
                         }
@@ -509,8 +509,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
             else if (aAction is TMgrPlanGuideControllerAction)
             {
-                TMgrPlanGuideControllerAction TActionData = (TMgrPlanGuideControllerAction)aAction;
-                switch (TActionData)
+                TMgrPlanGuideControllerAction lControllerAction = (TMgrPlanGuideControllerAction)aAction;
+                switch (lControllerAction)
                 {
                     case TMgrPlanGuideControllerAction.CloseAll_Request:
                         SaveLayout();
@@ -710,7 +710,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         }
                         break;
                 }//switch
-                this.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lSession);
+                this.Invoke(new delegate_Void_PGSession(UpdateAction), lSession);
             }//else if
 
             return lRtn;
@@ -804,9 +804,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private bool ButtonEnableConcurrent(TAction aAction, TSqlsvrCommon.TActionScope aScope, TPGProcessing aProcess)
         {
-            ConcurrentSearchingRtn lRtn = ConcurrentSearchingRtn.Allow;
-            lRtn = Concurrent(GetKeysToCheck(aAction, aScope), aProcess, null, ConcurrentAction.CA_Action_Start);
-            return lRtn == ConcurrentSearchingRtn.Allow;
+            return Concurrent(GetKeysToCheck(aAction, aScope), aProcess, null, ConcurrentAction.CA_Action_Start) == ConcurrentSearchingRtn.Allow;
         }
         #endregion
 
@@ -820,31 +818,31 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             if (base.IsHandleCreated)
             {
                 lRtn = Concurrent(PlanGuideCommon.ToKey(FCurrentSession), TPGProcessing.CheckProgressBar, null, ConcurrentAction.CA_Action_Start);
-                FProgressBarViable = (lRtn == ConcurrentSearchingRtn.NotAllow);
-                (base.BaseUserControlObj as ucManagePlanBaseUserControl).SetStatusBarProgressBar(FProgressBarViable);
+                FProgressBarVisible = (lRtn == ConcurrentSearchingRtn.NotAllow);
+                (base.BaseUserControlObj as ucManagePlanBaseUserControl).SetStatusBarProgressBar(FProgressBarVisible);
             }
 
 
-            bool lErichEnable = true;
-            bool lCreateEnable = true;
-            bool lSelectEnable = true;
+            bool lValidateEnable = true;
+            bool lImportEnable = true;
+            bool lRefreshEnable = true;
             bool lDeleteEnable = true;
-            bool lBeforeMigEnable = true;
+            bool lMigrateEnable = true;
             bool lExportEnable = true;
-            bool lCreateAllEnable = true;
-            bool lDeleteAllEnable = true;
+            bool lEnablePGEnable = true;
+            bool lDisablePGEnable = true;
 
-            lCreateAllEnable = ButtonEnableConcurrent(TAction.EnablePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.EnablePG);
-            lDeleteAllEnable = ButtonEnableConcurrent(TAction.DisablePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.DisablePG);
-            lSelectEnable = ButtonEnableConcurrent(TAction.GetPlanGuides, TSqlsvrCommon.TActionScope.ActionScopeNone, TPGProcessing.ListPlanGuides);
-            lErichEnable = ButtonEnableConcurrent(TAction.ValidatePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.ValidatePG);
+            lEnablePGEnable = ButtonEnableConcurrent(TAction.EnablePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.EnablePG);
+            lDisablePGEnable = ButtonEnableConcurrent(TAction.DisablePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.DisablePG);
+            lRefreshEnable = ButtonEnableConcurrent(TAction.GetPlanGuides, TSqlsvrCommon.TActionScope.ActionScopeNone, TPGProcessing.ListPlanGuides);
+            lValidateEnable = ButtonEnableConcurrent(TAction.ValidatePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.ValidatePG);
             lDeleteEnable = ButtonEnableConcurrent(TAction.DeletePG, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.DeletePG);
-            lCreateEnable = ButtonEnableConcurrent(TAction.Import, TSqlsvrCommon.TActionScope.ActionScopeNone, TPGProcessing.ImportPG);
+            lImportEnable = ButtonEnableConcurrent(TAction.Import, TSqlsvrCommon.TActionScope.ActionScopeNone, TPGProcessing.ImportPG);
             lExportEnable = ButtonEnableConcurrent(TAction.Export, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.ExportPG);
-            lBeforeMigEnable = ButtonEnableConcurrent(TAction.Migrate, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.MigratePG);
+            lMigrateEnable = ButtonEnableConcurrent(TAction.Migrate, TSqlsvrCommon.TActionScope.ActionScopeSeleted, TPGProcessing.MigratePG);
 
-            this.ucPlanGuideMain.UpdateAction(lErichEnable, lDeleteEnable, lSelectEnable,
-                lCreateEnable, lBeforeMigEnable, lExportEnable, lCreateAllEnable, lDeleteAllEnable);
+            this.ucPlanGuideMain.UpdateAction(lValidateEnable, lDeleteEnable, lRefreshEnable,
+                lImportEnable, lMigrateEnable, lExportEnable, lEnablePGEnable, lDisablePGEnable);
         }
 
         /// <summary>
@@ -931,13 +929,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 case TMgrPlanGuideUItoUIAction.PG_Disable:
                 case TMgrPlanGuideUItoUIAction.PG_ValidateSelected:
                 case TMgrPlanGuideUItoUIAction.PG_DeleteSelect:
-                    FCurrentPlanGuideResult.TotalPlanGuide = this.ucPlanGuideMain.PlanGuidGuid.YieldSelectRowCount(TSqlsvrCommon.TActionScope.ActionScopeSeleted);
+                    FCurrentPlanGuideResult.TotalPlanGuide = this.ucPlanGuideMain.PlanGuidGrid.YieldSelectRowCount(TSqlsvrCommon.TActionScope.ActionScopeSeleted);
                     break;
                 case TMgrPlanGuideUItoUIAction.PG_EnableAll:
                 case TMgrPlanGuideUItoUIAction.PG_DisableAll:
                 case TMgrPlanGuideUItoUIAction.PG_ValidateAll:
                 case TMgrPlanGuideUItoUIAction.PG_DeleteAll:
-                    FCurrentPlanGuideResult.TotalPlanGuide = this.ucPlanGuideMain.PlanGuidGuid.YieldSelectRowCount(TSqlsvrCommon.TActionScope.ActionScopeAll);
+                    FCurrentPlanGuideResult.TotalPlanGuide = this.ucPlanGuideMain.PlanGuidGrid.YieldSelectRowCount(TSqlsvrCommon.TActionScope.ActionScopeAll);
                     break;
                 default:
                     break;
@@ -951,10 +949,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         private void Return_GetPGList_Update(object aOjbect)
         {
             PGSession lSession = (PGSession)aOjbect;
-            this.ucPlanGuideMain.PlanGuidGuid.BeginUpdate();
+            this.ucPlanGuideMain.PlanGuidGrid.BeginUpdate();
             UpdatePGSessionList(lSession, true);
             FCurrentSession.AddPlanGuidesMessage(lSession);
-            this.ucPlanGuideMain.PlanGuidGuid.EndUpdate();
+            this.ucPlanGuideMain.PlanGuidGrid.EndUpdate();
             this.RefreshStatusBar();
         }
 
@@ -1008,13 +1006,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private void ReturnEnableComplete(object aObject)
         {
-            this.ucPlanGuideMain.PlanGuidGuid.RefleshFocusRow();
+            this.ucPlanGuideMain.PlanGuidGrid.RefleshFocusRow();
             this.ucPlanGuideMain.RefleshPlanGuideInfo();
         }
 
         private void ReturnDisableComplete(object aObject)
         {
-            this.ucPlanGuideMain.PlanGuidGuid.RefleshFocusRow();
+            this.ucPlanGuideMain.PlanGuidGrid.RefleshFocusRow();
             this.ucPlanGuideMain.RefleshPlanGuideInfo();
         }
 
@@ -1042,9 +1040,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private void UpdateEngineReturnDeletePGSession()
         {
-            this.ucPlanGuideMain.PlanGuidGuid.BeginDelete();
+            this.ucPlanGuideMain.PlanGuidGrid.BeginDelete();
             FCurrentSession.DeleteSessionPlanGuide(FCurrentResult); //PlanGuideresult ref property
-            this.ucPlanGuideMain.PlanGuidGuid.EndDelete();
+            this.ucPlanGuideMain.PlanGuidGrid.EndDelete();
 
             this.UpdateAction(FCurrentSession);
             this.RefreshStatusBar();
@@ -1272,10 +1270,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     {
                         foreach (string lPlanGuideID in this.PlanGuidGrid.YieldPGuidIDsByScope(aScope))
                         {
-                            List<string> lEachPGuide = new List<string>();
-                            lEachPGuide.Add(FCurrentSession.GroupID);
-                            lEachPGuide.Add(lPlanGuideID);
-                            lKeys.Add(lEachPGuide);
+                            List<string> lPGuideKey = new List<string>();
+                            lPGuideKey.Add(FCurrentSession.GroupID);
+                            lPGuideKey.Add(lPlanGuideID);
+                            lKeys.Add(lPGuideKey);
                         }
                     }
                     break;
@@ -1312,11 +1310,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 #endregion
                 #region case "ConcurrentSearchingRtn.HitWarningButUserForceAllow"
                 case ConcurrentSearchingRtn.HitWarning://此状态取决于用户是否强制系统进行操作
-                    foreach (TConcurrentSearchingObj lObjOrg in lSearchingObjList)
+                    foreach (TConcurrentSearchingObj lSearchingObj in lSearchingObjList)
                     {
-                        if (lObjOrg.HitConcurrentRuleRtn == ConcurrentSearchingRtn.HitWarningButUserForceAllow)
+                        if (lSearchingObj.HitConcurrentRuleRtn == ConcurrentSearchingRtn.HitWarningButUserForceAllow)
                         {
-                            List<string> lWarningKeys = lObjOrg.ConcurrentObj.Keys; lKeys.Remove(lWarningKeys);
+                            lKeys.Remove(lSearchingObj.ConcurrentObj.Keys);
                         }
                     } break;
                 #endregion
@@ -1328,7 +1326,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             {
                 //Use Engine                    
                 case TAction.GetPlanGuides:                    
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGListPlanGuides, new PGSessions(lPGesion));
                     break;
                 case TAction.ModifySession:
@@ -1341,7 +1339,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGEnablePlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.EnableAllPG:
                     lPGesion = (PGSession)lPGesion.CloneWithoutJobs();
@@ -1350,7 +1348,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGEnableAllPlanGuides, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.DisablePG:
                     lPGesion = (PGSession)lPGesion.CloneWithoutJobs();
@@ -1359,7 +1357,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGDisablePlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.DisableAllPG:
                     lPGesion = (PGSession)lPGesion.CloneWithoutJobs();
@@ -1368,7 +1366,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGDisableAllPlanGuides, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.ValidatePG:
                     lPGesion = (PGSession)lPGesion.CloneWithoutJobs();
@@ -1377,11 +1375,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGValidatePlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.ValidateAllPG:
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGValidateAllPlanGuides, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.DeleteAllPG:
                     //Scenario - select DeleteAll, flow are as below
@@ -1407,7 +1405,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     //Delete all only when select Yes button
                     if (lUserOption == DialogResult.Yes)
                     {
-                        base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                        base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                         
                         
                         //Engine used                        
@@ -1420,7 +1418,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         }
                         base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGDeleteAllPlanGuides, new PGSessions(lPGesionDeleteAll));
                         lRtn = true;
-                        base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesionDeleteAll);
+                        base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesionDeleteAll);
                     }
                     else
                     {
@@ -1456,10 +1454,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     {
                         lPGesionSelectDeleteWarn.BackupExistingPGs = lDelSelectWarnDialog.BackUpFileName;
                         //Engine used
-                        base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                        base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                         base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGDeletePlanGuide, new PGSessions(lPGesionSelectDeleteWarn));
                         lRtn = true;
-                        base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesionSelectDeleteWarn);
+                        base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesionSelectDeleteWarn);
                     }
                     else
                     {
@@ -1485,12 +1483,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGMigrateAllPlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.Import:
                     //Engage Engine
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGImportPlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
 
                     break;
                 case TAction.Export:
@@ -1502,7 +1500,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         lPGesion.AddOrUpdatePlanGuide(lPlanguide);
                     }
                     lRtn = base.ExecuteInController_Dispatcher(TMgrPlanGuideUItoControllerAction.PGExportPlanGuide, new PGSessions(lPGesion));
-                    base.Invoke(new delegate_GeneralProcSendTune(UpdateAction), lPGesion);
+                    base.Invoke(new delegate_Void_PGSession(UpdateAction), lPGesion);
                     break;
                 case TAction.GetPlanGuideDLLScript:
                     lRtn = base.ExecuteInController(TMgrPlanGuideUItoControllerAction.PGGetPlanGuideDLLScript, lPGesion);
@@ -1534,8 +1532,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
             if (Keys.Count <= 0)
             {
-                lRtn = ConcurrentSearchingRtn.HitWarning;
-                return lRtn;
+                return ConcurrentSearchingRtn.HitWarning;
             }
 
             aSearchingObjList = new List<TConcurrentSearchingObj>();

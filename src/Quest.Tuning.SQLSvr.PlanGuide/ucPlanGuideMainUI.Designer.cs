@@ -515,7 +515,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         #region another control
 
         [Browsable(false)]
-        public ucPlanGuidGrid PlanGuidGuid
+        public ucPlanGuidGrid PlanGuidGrid
         {
             get
             {
@@ -677,8 +677,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         public void UpdateAction(bool aValidate, bool aDrop, bool Reflesh, bool aImport, bool aMigrate, bool aExport, bool enable, bool disable)
         {
-            int tmpCount = PlanGuidGuid.RowCount;
-            int tmpSelected = PlanGuidGuid.SelectedRowCount;
+            int tmpCount = PlanGuidGrid.RowCount;
+            int tmpSelected = PlanGuidGrid.SelectedRowCount;
             btnEnable.Enabled = enable && (tmpCount > 0);
             btnDisable.Enabled = disable && (tmpCount > 0);
             btnValidate.Enabled = aValidate && (tmpCount > 0);
@@ -692,7 +692,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         #region ProgressBar
         private void UpdateAction()
         {
-            int tmpCount = PlanGuidGuid.VisibleRowCount;
+            int tmpCount = PlanGuidGrid.VisibleRowCount;
 
             btnEnable.Enabled = (tmpCount > 0);
             btnDisable.Enabled = (tmpCount > 0);

@@ -111,7 +111,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             ucPlanGiudesGrid.On_EnableCurrentPlanGuide += new ChangeStatus(ucPlanGiudesGrid_On_EnableCurrentPlanGuide);
             ucPlanGiudesGrid.On_DisableCurrentPlanGuide += new ChangeStatus(ucPlanGiudesGrid_On_DisableCurrentPlanGuide);
             ucPlanGiudesGrid.ClearAllMessage += new FocusedRowChanged(DetailClearAllMessage);
-            PlanGuidGuid.CloseFilterPlanel += new DelegateVoidBool(UpdateShowFilterPanelButton);
+            PlanGuidGrid.CloseFilterPlanel += new DelegateVoidBool(UpdateShowFilterPanelButton);
             ucPGDetailInfo.OnAction += new TGenaraProcEngine(ucPGDetailInfo_OnAction);
         }
 
