@@ -16,7 +16,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide.Preferences
         const string C_DefaultPrefixPG = "Default prefix of plan guide imported or migrated";
         
         public delegate void OptionChangeHightlightColor(string aColorString);
-        public event OptionChangeHightlightColor ChageColor;
+        public event OptionChangeHightlightColor ChangeColor;
 
         string FPGPrefix;
         Quest.Tuning.Preferences.TParaBase.ChkProp FAutoValidatePG;
@@ -92,8 +92,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide.Preferences
                 {
                     FDefaultHightlightRGB = value;
                     TConnectionManager.SetParameterValue(SSParameterKey.PgHightlightColor, FDefaultHightlightRGB);
-                    if (ChageColor != null)
-                        ChageColor(FDefaultHightlightRGB);
+                    if (ChangeColor != null)
+                        ChangeColor(FDefaultHightlightRGB);
                 }
             }
         }

@@ -15,13 +15,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
 	public delegate void MutiSelect(int aSelectrowCount);
 
-	public delegate void SaveFilterCondition(int aSelectIndex, string aCondiciton, string GridFilterStr);
+	public delegate void SaveFilterCondition(int aSelectIndex, string aCondition, string aGridFilterStr);
 
 	public delegate ConcurrentSearchingRtn TConcurrentManipulation(ref List<TConcurrentSearchingObj> aListOfConcurrentSearchObjs);
 
-	public delegate void TGenaeralProcToClose();
+	public delegate void TGeneralProcToClose();
 
-	public delegate PGSession TGenaraProcEngine(TMgrPlanGuideUItoUIAction aAction, object aData);
+	public delegate PGSession TGeneralProcEngine(TMgrPlanGuideUItoUIAction aAction, object aData);
 
 	public delegate object TGeneralProcInUI(object aAction, object aData);
 

@@ -541,8 +541,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                                         TotalPlanGuides = Convert.ToInt32( TXMLOperator.readNodeValue(rd));
                                         break;
                                     case "PlanGuide":
-                                        PlanGuide o = new PlanGuide(TXMLOperator.readNodeTreeString(rd));
-                                        AddOrUpdatePlanGuide(o);
+                                        AddOrUpdatePlanGuide(new PlanGuide(TXMLOperator.readNodeTreeString(rd)));
                                         break;
 
                                 } // switch (rd.Name)
@@ -707,10 +706,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
         }
 
-        public PGSession DetachSameQueryTextPlanGuide(PGSession sourceSession)
+        public PGSession DetachSameQueryTextPlanGuide(PGSession aSourceSession)
         {
-            PGSession aPGSession = new PGSession();
-            foreach (PlanGuide pg in sourceSession.PlanGuides)
+            PGSession relatedSession = new PGSession();
+            foreach (PlanGuide pg in aSourceSession.PlanGuides)
             {
                 ////The same QueryText
                 if (pg.ScopeType != TScopeType.OBJECT)
@@ -718,16 +717,16 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     if (pg.QueryText == pg.ScopeBatch || string.IsNullOrEmpty(pg.ScopeBatch))
                     {
                         
-                        foreach (PlanGuide aTargetPG in PlanGuides)
+                        foreach (PlanGuide targetPG in PlanGuides)
                         {
-                            if (aTargetPG.QueryText == pg.QueryText)
+                            if (targetPG.QueryText == pg.QueryText)
                             {
-                                if (aTargetPG.Name != pg.Name)
+                                if (targetPG.Name != pg.Name)
                                 {
                                     if (!this.PlanGuides.Contains(pg))
                                     {
                                         this.PlanGuides.Add(pg);
-                                        aPGSession.PlanGuides.Add(pg);
+                                        relatedSession.PlanGuides.Add(pg);
                                     }
                                     break;
                                 }
@@ -737,7 +736,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     }
                 }
             }
-            return aPGSession;
+            return relatedSession;
         }
         public void AddOrUpdatePlanGuide(PlanGuide aPG, bool aIsNeedTransform)
         {
@@ -1003,7 +1002,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     }
     #endregion PlanGuideResult
 
-    public class Prameter : INotifyPropertyChanged
+    public class Parameter : INotifyPropertyChanged
     {
         public const string C_TYPED = "Typed";
         public const string C_NAMED = "Named";

@@ -22,10 +22,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             FillDataFromXML(aXml);
         }
 
-        public PGSessions(PGSession aSes)
+        public PGSessions(PGSession aSession)
             : this()
         {
-            FPGSessionList.Add(aSes);
+            FPGSessionList.Add(aSession);
         }
 
         public PGSessions(List<String> aXmlList)
@@ -50,9 +50,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 xmlW.WriteStartDocument();
 
                 xmlW.WriteStartElement("Groups");
-                foreach (PGSession tmpF in FPGSessionList)
+                foreach (PGSession tmpSession in FPGSessionList)
                 {
-                    xmlW.WriteRaw(tmpF.ToXml(aCommand));
+                    xmlW.WriteRaw(tmpSession.ToXml(aCommand));
                 }
                 xmlW.WriteEndElement();
                 xmlW.WriteEndDocument();
@@ -78,8 +78,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                                 string subTreeString = TXMLOperator.readNodeTreeString(xmlReader);
                                 if (TXMLOperator.getMessageType(subTreeString) != TMessageType.Error)
                                 {
-                                    PGSession tmpCur = new PGSession(subTreeString);
-                                    AddOrUpdateSession(tmpCur);
+                                    AddOrUpdateSession(new PGSession(subTreeString));
                                 }
                             }
                         } while (xmlReader.Read());

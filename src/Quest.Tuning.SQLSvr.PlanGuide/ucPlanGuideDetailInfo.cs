@@ -62,7 +62,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         Color FHighlightBackColor = Color.Green;//because in the original design is green
         private string FHightLightSQL = null;
         // Event
-        public event TGenaraProcEngine OnAction;
+        public event TGeneralProcEngine OnAction;
         private int imgWidth = -1;
         private int EllipsisWidth = -1;
         #endregion
@@ -77,7 +77,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 TCommonPopupActions.TreeList.AttachMenu(barManager, emptyPopup, treeListPGInfo);
                 // Set the high light background color
                 FHighlightBackColor = ucPreMgrPGOpt.StringToColor(TParaMgrPG.Instance.DefaultHightlightRGB);
-                TParaMgrPG.Instance.ChageColor += new TParaMgrPG.OptionChangeHightlightColor(SetBackColorHightlight);
+                TParaMgrPG.Instance.ChangeColor += new TParaMgrPG.OptionChangeHightlightColor(SetBackColorHightlight);
                 imgWidth = imgBar.ImageSize.Width + 6;
                 InitFieldName();
                 devExpressPopupContainemessage.EditLayout.LayoutFileName = C_PopContainMessageLayout;

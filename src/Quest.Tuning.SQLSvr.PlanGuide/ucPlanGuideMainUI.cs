@@ -64,7 +64,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         public event delegate_Void_bool ChangeTab;
         public event delegate_Void SetResultDataSource;
         public event delegate_Void UpdateRunResultHeader;
-        public event TGenaeralProcToClose UpdateAnyJobInProcess;
+        public event TGeneralProcToClose UpdateAnyJobInProcess;
         public event TGeneralProcInUI FExecuteInUIToUserControl;
 
 
@@ -112,7 +112,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             ucPlanGiudesGrid.On_DisableCurrentPlanGuide += new ChangeStatus(ucPlanGiudesGrid_On_DisableCurrentPlanGuide);
             ucPlanGiudesGrid.ClearAllMessage += new FocusedRowChanged(DetailClearAllMessage);
             PlanGuidGrid.CloseFilterPlanel += new DelegateVoidBool(UpdateShowFilterPanelButton);
-            ucPGDetailInfo.OnAction += new TGenaraProcEngine(ucPGDetailInfo_OnAction);
+            ucPGDetailInfo.OnAction += new TGeneralProcEngine(ucPGDetailInfo_OnAction);
         }
 
         private void InitHelp()
