@@ -28,7 +28,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
     {
         private ucDBSchemaList ucDBSchema;
         private BarEditItem FBtnDefineDatabase;
-        private string FPrievConnectionProfile = "";
+        private string FPrevConnectionProfile = "";
         private System.Windows.Forms.HelpProvider hpPGSession = new System.Windows.Forms.HelpProvider();
 
         public ucPlanGuideSessionHeaderMidUI()
@@ -48,7 +48,6 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         public override object ExecuteInUIFromUserControl(object aAction, object bObject)
         {
-            object rtn = null;
             if (aAction is TMgrPlanGuideControllerAction)
             {
                 var action = (TMgrPlanGuideControllerAction)aAction;
@@ -71,7 +70,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         break;
                 }
             }
-            return rtn;
+            return null;
         }
 
         public void HandleWorkFlow(TMgrPlanGuideControllerAction aAction, object aObject)
@@ -89,14 +88,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         }
                         var matchIndex = availableSessionConn.IndexOf(wfPGs.ConnectionProfile);
                         var newPGSession = new PGSession();
-                        DevExpress.XtraTab.XtraTabPage newTabPage = null;
+                        DevExpress.XtraTab.XtraTabPage existSessionTabPage = null;
                         if (matchIndex >= 0)
                         {
                             // existed session
                             var existSession = FCurrentPGSessions.PGSessionList[matchIndex];
                             existSession.NextActions = new Queue<TNextAction>();
                             existSession.ReceivePlanGuideNameFromLab = wfPGs.PlanGuideList;
-                            newTabPage = ucPlanSessionHeader.GetTabPage(existSession);
+                            existSessionTabPage = ucPlanSessionHeader.GetTabPage(existSession);
 
                             var currentDatabase = existSession.Database;
                             if (string.IsNullOrEmpty(currentDatabase) && existSession.DBPGHelper != null)
@@ -178,12 +177,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         BaseUserControlObj.ExecuteInUIToUserControl(
                             new TCommandWithCallerID(TMgrPlanGuideUItoUIAction.PG_SetWorkFlowData,
                                 TMgrPlanGuideMidUIs.MgrPlanGuideMain), newPGSession);
-                        if (newTabPage != null && ucPlanSessionHeader.SelectedPage == newTabPage)
+                        if (existSessionTabPage != null && ucPlanSessionHeader.SelectedPage == existSessionTabPage)
                             BaseUserControlObj.ExecuteInUIToUserControl(
                                 new TCommandWithCallerID(TMgrPlanGuideUItoUIAction.PG_HandleFlowWork,
                                     TMgrPlanGuideMidUIs.MgrPlanGuideMain), newPGSession);
                         else
-                            ucPlanSessionHeader.SelectedPage = newTabPage;
+                            ucPlanSessionHeader.SelectedPage = existSessionTabPage;
                     }
                     break;
             }
@@ -292,7 +291,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             var pgSession = aPGSession as PGSession;
             if (pgSession != null)
             {
-                ucPlanSessionHeader.AddPage(pgSession.GroupName, (object)pgSession);
+                ucPlanSessionHeader.AddPage(pgSession.GroupName, pgSession);
             }
         }
 
@@ -453,9 +452,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             if (pgSession == null)
                 return;
 
-            if (FPrievConnectionProfile != pgSession.ConnectionProfile)
+            if (FPrevConnectionProfile != pgSession.ConnectionProfile)
             {
-                FPrievConnectionProfile = pgSession.ConnectionProfile;
+                FPrevConnectionProfile = pgSession.ConnectionProfile;
                 ResetUcDbaseUserList(pgSession);
                 ucDBSchema.InitialDBAndSchemaListWithCheckConnection();
             }
@@ -488,15 +487,15 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     FBtnDefineDatabase.Description, rsString.ConnectionHint_SetDatabase);
                 return;
             }
-            var pgHints = string.Empty;
+            var databaseHint = string.Empty;
             if (!string.IsNullOrEmpty(ses.ConnectionProfile))
             {
-                pgHints = string.IsNullOrEmpty(ses.Database) ? ses.DBPGHelper.CurrentDatabase : ses.Database;
-                pgHints = string.Format(ResourceStringConvert(rsString.Main_Database_Hints), pgHints);
+                databaseHint = string.IsNullOrEmpty(ses.Database) ? ses.DBPGHelper.CurrentDatabase : ses.Database;
+                databaseHint = string.Format(ResourceStringConvert(rsString.Main_Database_Hints), databaseHint);
             }
-            else pgHints = rsString.ConnectionHint_SetDatabase;
+            else databaseHint = rsString.ConnectionHint_SetDatabase;
             FBtnDefineDatabase.SuperTip = RefreshSuperToolTip(FBtnDefineDatabase.SuperTip,
-                FBtnDefineDatabase.Description, pgHints);
+                FBtnDefineDatabase.Description, databaseHint);
         }
 
         private SuperToolTip RefreshSuperToolTip(SuperToolTip aSuperToolTip, string aTitle, string aContent)
@@ -549,29 +548,29 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             var keys = GetKeysToCheck(TAction.CreateNewSession, FCurrentSession);
             var objList = new List<TConcurrentSearchingObj>();
             var result = IsActionAllowed(TAction.CreateNewSession, keys, ref objList);
-            PGSession aSession;
+            PGSession newSession;
             switch (result)
             {
                 case ConcurrentSearchingRtn.Pass:
                     {
-                        aSession = CreateNewSession("", "");
+                        newSession = CreateNewSession("", "");
                     }
                     break;
                 default:
                     {
-                        aSession = null;
+                        newSession = null;
                     }
                     break;
             }
 
-            if (aSession == null)
+            if (newSession == null)
             {
                 e.Cancel = true;
                 return;
             }
 
-            e.TabName = aSession.GroupName;
-            e.TagObject = aSession;
+            e.TabName = newSession.GroupName;
+            e.TagObject = newSession;
         }
 
         private void ucPlanSessionHeader_OnAfterCreateTab(object sender,
@@ -619,10 +618,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 }
                 else
                 {
-                    FPrievConnectionProfile = "";
+                    FPrevConnectionProfile = "";
                     BaseUserControlObj.ExecuteInUIToUserControl(
                         new TCommandWithCallerID(TMgrPlanGuideUItoUIAction.BringMidUIToFront,
-                            TMgrPlanGuideMidUIs.MgrPlanGuideMain), (object)null);
+                            TMgrPlanGuideMidUIs.MgrPlanGuideMain), null);
 
                     ClearDatabase();
                 }
@@ -748,7 +747,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 return;
             currentSession.GroupName = e.TabName;
             var tmpSession = (PGSession)ExecuteInController.Invoke(TMgrPlanGuideUItoControllerAction.PGModifySession,
-                (PGSession)currentSession);
+                currentSession);
             if (tmpSession == null)
             {
                 e.Cancel = true;
