@@ -7,16 +7,15 @@ using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
-    using Common = Quest.Tuning.SQLSvr.PlanGuide;
 
     partial class frmOperationPlanGuides
     {
         public delegate void ContinueToEngine(PGSession aSession);
-        public delegate void Gerenal_Void();
+        public delegate void General_Void();
 
-        public event Gerenal_Void RefleshPlanGuideLish;
+        public event General_Void RefleshPlanGuideList;
 
-        public event Gerenal_Void RefleshPlanGuideMessage;
+        public event General_Void RefleshPlanGuideMessage;
 
         public event ContinueToEngine SendCommand;
 
@@ -87,7 +86,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 1;
-            this.btnCancel.Text = Common.rsString.Cancel_Button;
+            this.btnCancel.Text = rsString.Cancel_Button;
             // 
             // btnOk
             // 
@@ -96,13 +95,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
             this.btnOk.TabIndex = 0;
-            this.btnOk.Text = Common.rsString.OK_Button;
+            this.btnOk.Text = rsString.OK_Button;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
             // ucOper
             // 
             this.ucOper.AutoSize = true;
-            this.ucOper.CurrentAction = Common.TAction.Import;
+            this.ucOper.CurrentAction = TAction.Import;
             this.ucOper.Dock = System.Windows.Forms.DockStyle.Top;
             this.ucOper.Location = new System.Drawing.Point(0, 0);
             this.ucOper.Name = "ucOper";
@@ -217,7 +216,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(75, 23);
             this.btnClose.TabIndex = 1;
-            this.btnClose.Text = Common.rsString.Close_Button;
+            this.btnClose.Text = rsString.Close_Button;
             // 
             // frmOperationPlanGuides
             // 
@@ -325,9 +324,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         public void UpdateResultHeader(Object aObject)
         {
-            PlanGuideResult ReturnValue = (PlanGuideResult)aObject;
-            ucOperationPGResult.UpdateHeader(ReturnValue);
-            FCurrentPlanGuideResult = ReturnValue;
+            PlanGuideResult CurrentResult = (PlanGuideResult)aObject;
+            ucOperationPGResult.UpdateHeader(CurrentResult);
+            FCurrentPlanGuideResult = CurrentResult;
         }
         public void UpdateAnyJobInProcess()
         {
@@ -341,9 +340,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             switch (aAction)
             {
                 case TAction.Migrate:
-                    this.ucOper.grpTargetConnectionCaption = Common.rsString.MigrateWizard_Connection;
-                    this.ucOper.BackupCheckBoxCaption = Common.rsString.BackupDesc_Migrate;
-                    this.ucOper.grpOptionsCaption = Common.rsString.ImportWizard_TargetFileGroupCaption;
+                    this.ucOper.grpTargetConnectionCaption = rsString.MigrateWizard_Connection;
+                    this.ucOper.BackupCheckBoxCaption = rsString.BackupDesc_Migrate;
+                    this.ucOper.grpOptionsCaption = rsString.ImportWizard_TargetFileGroupCaption;
                     this.ucOper.BackupGroupVisable = true;
                     this.ucOper.OptionPanelVisable = true;
                     this.ucOper.SourceFilePanelVisable = false;
@@ -351,9 +350,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     FWarningAction = C_Migrate;
                     break;
                 case TAction.MigrateAll:
-                    this.ucOper.grpTargetConnectionCaption = Common.rsString.MigrateWizard_Connection;
-                    this.ucOper.BackupCheckBoxCaption = Common.rsString.BackupDesc_Migrate;
-                    this.ucOper.grpOptionsCaption = Common.rsString.ImportWizard_TargetFileGroupCaption;
+                    this.ucOper.grpTargetConnectionCaption = rsString.MigrateWizard_Connection;
+                    this.ucOper.BackupCheckBoxCaption = rsString.BackupDesc_Migrate;
+                    this.ucOper.grpOptionsCaption = rsString.ImportWizard_TargetFileGroupCaption;
                     this.ucOper.BackupGroupVisable = true;
                     this.ucOper.OptionPanelVisable = true;
                     this.ucOper.SourceFilePanelVisable = false;
@@ -361,9 +360,9 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     FWarningAction = C_Migrate;
                     break;
                 case TAction.Import:
-                    this.ucOper.grpOptionsCaption = Common.rsString.ImportWizard_TargetFileGroupCaption;
-                    this.ucOper.grpTargetFileCaption = Common.rsString.ImportWizard_TargetFileDesc;
-                    this.ucOper.BackupCheckBoxCaption = Common.rsString.BackupDesc_Import;
+                    this.ucOper.grpOptionsCaption = rsString.ImportWizard_TargetFileGroupCaption;
+                    this.ucOper.grpTargetFileCaption = rsString.ImportWizard_TargetFileDesc;
+                    this.ucOper.BackupCheckBoxCaption = rsString.BackupDesc_Import;
                     this.ucOper.BackupGroupVisable = true;
                     this.ucOper.OptionPanelVisable = true;
                     this.ucOper.ConnectionPanleVisable = false;
@@ -422,11 +421,10 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         void ucOper_ChangePathText(string aPathString)
         {
-            TAction ActionFlag = ucOper.CurrentAction;
             String BackupPath = ucOper.BackupFileName.Trim();
             String SourcePath = ucOper.SourceFileName.Trim();
             String ConnectionString = ucOper.ConnectionProfileString.Trim();
-            switch (ActionFlag)
+            switch (ucOper.CurrentAction)
             {
                 case TAction.Migrate:
                 case TAction.MigrateAll:
@@ -519,15 +517,15 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             if (Quest.Tuning.SQLSvr.ConnectionPoolWrapper.ConnectionProfile.MatchVersionCategory(SQLServerConnection.SQLSvrVersion, new Quest.Tuning.SQLSvr.ConnectionPoolWrapper.DBVersionCategories[] { Quest.Tuning.SQLSvr.ConnectionPoolWrapper.DBVersionCategories.SQLAzure2005 }))
                             {
                                 if (Quest.Tuning.SQLSvr.ConnectionPoolWrapper.ConnectionProfile.MatchVersionCategory(SQLServerConnection.SQLSvrVersion, new Quest.Tuning.SQLSvr.ConnectionPoolWrapper.DBVersionCategories[] { Quest.Tuning.SQLSvr.ConnectionPoolWrapper.DBVersionCategories.SQLServer2005 }))
-                                    aErorrMessage = Common.rsString.PlanGuide_NoSupport;
+                                    aErorrMessage = rsString.PlanGuide_NoSupport;
                                 else
-                                    aErorrMessage = Common.rsString.SQLAzureNotSupportPlanGuide;
+                                    aErorrMessage = rsString.SQLAzureNotSupportPlanGuide;
                                 return PathValidateResult.ErrorPopErrorWindow;
                             }
                         }
                         else
                         {
-                            aErorrMessage = Common.rsString.ConnectionValid;
+                            aErorrMessage = rsString.ConnectionValid;
                             return PathValidateResult.ErrorPopErrorWindow;
                         }
                     }
@@ -623,8 +621,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 PGSession CurrentSession = GetUIProperty;
 
                 this.ucOperationPGResult.SetPlanGuideStatus(CurrentSession.ActionForExistingPG);
-                string BackupPath = string.Empty;
-                string ExportPath = string.Empty;
+                string PathError = string.Empty;
+                string Folder = string.Empty;
                 switch (FAction)
                 {
                     case TAction.Migrate:
@@ -632,16 +630,16 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     case TAction.Import:
                         if (!String.IsNullOrEmpty(ucOper.BackupFileName))
                         {
-                            PlanGuideCommon.GetPath(ucOper.BackupFileName, out BackupPath, out ExportPath);
-                            pgSession.DefaultBackUpDictory = ExportPath + System.IO.Path.DirectorySeparatorChar;
+                            PlanGuideCommon.GetPath(ucOper.BackupFileName, out PathError, out Folder);
+                            pgSession.DefaultBackUpDictory = Folder + System.IO.Path.DirectorySeparatorChar;
                         }
                         break;
                     case TAction.Export:
                     case TAction.ExportAll:
                         if (!String.IsNullOrEmpty(ucOper.SourceFileName))
                         {
-                            PlanGuideCommon.GetPath(ucOper.SourceFileName, out BackupPath, out ExportPath);
-                            pgSession.DefaultExportDictory = ExportPath + System.IO.Path.DirectorySeparatorChar;
+                            PlanGuideCommon.GetPath(ucOper.SourceFileName, out PathError, out Folder);
+                            pgSession.DefaultExportDictory = Folder + System.IO.Path.DirectorySeparatorChar;
                         }
                         break;
                     default: break;
@@ -667,7 +665,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         {
             if (this.ucOperationPGResult.AnyJobInProcess)
             {
-                Quest.Tuning.MessageBox.ShowMessage.Warning(string.Format(Common.rsString.Warning_Message, FWarningAction), "Failed to process request", MessageBoxButtons.OK);
+                Quest.Tuning.MessageBox.ShowMessage.Warning(string.Format(rsString.Warning_Message, FWarningAction), "Failed to process request", MessageBoxButtons.OK);
                 e.Cancel = true;
                 return;
             }
@@ -676,8 +674,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             {
                 if (FAction == TAction.Import && !this.ucOperationPGResult.AnyJobInProcess && FCurrentPlanGuideResult.Passed > 0)
                 {
-                    if (this.RefleshPlanGuideLish != null)
-                        this.RefleshPlanGuideLish();
+                    if (this.RefleshPlanGuideList != null)
+                        this.RefleshPlanGuideList();
                 }
                 else if (!this.ucOperationPGResult.AnyJobInProcess && FCurrentPlanGuideResult.Passed > 0)
                     if (this.RefleshPlanGuideMessage != null)

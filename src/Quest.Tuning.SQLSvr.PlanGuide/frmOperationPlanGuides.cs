@@ -6,7 +6,6 @@ using Quest.Tuning.SQLSvr.ConnectionPoolWrapper;
 
 namespace Quest.Tuning.SQLSvr.PlanGuide
 {
-    using Common = Quest.Tuning.SQLSvr.PlanGuide;
     public partial class frmOperationPlanGuides : Quest.Tuning.Common.BaseXtraForm
     {
     }

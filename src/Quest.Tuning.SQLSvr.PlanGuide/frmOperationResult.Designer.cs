@@ -33,7 +33,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
             this.btnOk.TabIndex = 0;
-            this.btnOk.Text = "Close";
+            this.btnOk.Text = rsString.Close_Button;
             // 
             // ucResult
             // 

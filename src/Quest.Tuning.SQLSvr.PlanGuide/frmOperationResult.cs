@@ -60,8 +60,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         public void UpdateResultHeader(object aObject)
         {
-            PlanGuideResult aPlanGuideResult = (PlanGuideResult)aObject;
-            ucResult.UpdateHeader(aPlanGuideResult);
+            ucResult.UpdateHeader((PlanGuideResult)aObject);
 
         }
 

@@ -815,7 +815,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             CurrentPlanGuideAction = TMgrPlanGuideUItoUIAction.PG_Migrate;
             CurrentScope = TSqlsvrCommon.TActionScope.SELECTED;
             frm.SendCommand += new frmOperationPlanGuides.ContinueToEngine(SendCommand);
-            frm.RefleshPlanGuideMessage += new frmOperationPlanGuides.Gerenal_Void(RefleshPlanGuideMessage);
+            frm.RefleshPlanGuideMessage += new frmOperationPlanGuides.General_Void(RefleshPlanGuideMessage);
             SetResultDataSource += frm.BindingData;
             UpdateRunResultHeader += frm.UpdateResultHeader;
             ChangeTab += frm.ChangeTabToResult;
@@ -837,7 +837,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             frm.SendCommand += new frmOperationPlanGuides.ContinueToEngine(SendCommand);
             SetResultDataSource += frm.BindingData;
             UpdateRunResultHeader += frm.UpdateResultHeader;
-            frm.RefleshPlanGuideMessage += new frmOperationPlanGuides.Gerenal_Void(RefleshPlanGuideMessage);
+            frm.RefleshPlanGuideMessage += new frmOperationPlanGuides.General_Void(RefleshPlanGuideMessage);
             ChangeTab += frm.ChangeTabToResult;
             UpdateAnyJobInProcess += frm.UpdateAnyJobInProcess;
             frm.Text = "Migrate All Plan Guides";
@@ -855,7 +855,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             CurrentPlanGuideAction = TMgrPlanGuideUItoUIAction.PG_Import;
             CurrentScope = TSqlsvrCommon.TActionScope.ALL;
             frm.SendCommand += new frmOperationPlanGuides.ContinueToEngine(SendCommand);
-            frm.RefleshPlanGuideLish += new frmOperationPlanGuides.Gerenal_Void(RefleshPlanGuideList);
+            frm.RefleshPlanGuideList += new frmOperationPlanGuides.General_Void(RefleshPlanGuideList);
             SetResultDataSource += frm.BindingData;
             UpdateRunResultHeader += frm.UpdateResultHeader;
             ChangeTab += frm.ChangeTabToResult;
