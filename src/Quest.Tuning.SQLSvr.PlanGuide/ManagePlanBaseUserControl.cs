@@ -39,18 +39,18 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private void AddManagePlanGuidesConcurrentRules()
         {
-            TPGProcessing sk = TPGProcessing.CreatePGSession;
+            TPGProcessing lAction = TPGProcessing.CreatePGSession;
             List<Object> lToBeExecuted = new List<object>();
             List<Object> lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.DeletePGSession;
+            lAction = TPGProcessing.DeletePGSession;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -65,12 +65,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.EnablePG;
+            lAction = TPGProcessing.EnablePG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -85,12 +85,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.EnabelAllPG;
+            lAction = TPGProcessing.EnabelAllPG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -105,12 +105,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.DisablePG;
+            lAction = TPGProcessing.DisablePG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -125,12 +125,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.DisableAllPG;
+            lAction = TPGProcessing.DisableAllPG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -145,12 +145,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.DeletePG;
+            lAction = TPGProcessing.DeletePG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -165,12 +165,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.DeleteAllPG;
+            lAction = TPGProcessing.DeleteAllPG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -185,12 +185,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.ValidatePG;
+            lAction = TPGProcessing.ValidatePG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -205,12 +205,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.ListPlanGuides;
+            lAction = TPGProcessing.ListPlanGuides;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -225,12 +225,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.MigratePG;
+            lAction = TPGProcessing.MigratePG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -243,12 +243,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.ImportPG;
+            lAction = TPGProcessing.ImportPG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -261,12 +261,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.ExportPG;
+            lAction = TPGProcessing.ExportPG;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -279,12 +279,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.ChangeDatabase;
+            lAction = TPGProcessing.ChangeDatabase;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
@@ -299,22 +299,22 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.RenamePGSession;
+            lAction = TPGProcessing.RenamePGSession;
             lToBeExecuted.Add(TPGProcessing.DeletePGSession);
             lToBeExecuted.Add(TPGProcessing.MigratePG);
             lToBeExecuted.Add(TPGProcessing.ImportPG);
             lToBeExecuted.Add(TPGProcessing.ExportPG);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.CheckProgressBar;
+            lAction = TPGProcessing.CheckProgressBar;
             lToBeExecuted.Add(TPGProcessing.DeletePG);
             lToBeExecuted.Add(TPGProcessing.DeleteAllPG);
             lToBeExecuted.Add(TPGProcessing.ValidatePG);
@@ -325,15 +325,15 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             lToBeExecuted.Add(TPGProcessing.EnablePG);
             lToBeExecuted.Add(TPGProcessing.DisablePG);
             lToBeExecuted.Add(TPGProcessing.CheckProgressBar);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
 
-            sk = TPGProcessing.CreatePGSession;
+            lAction = TPGProcessing.CreatePGSession;
             lToBeExecuted = new List<object>();
             lNotBeExecuted = new List<object>();
-            sk = TPGProcessing.LeaveLab;
+            lAction = TPGProcessing.LeaveLab;
             lToBeExecuted.Add(TPGProcessing.ChangeDatabase);
             lToBeExecuted.Add(TPGProcessing.ListPlanGuides);
-            AddConcurrentRule(sk, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
+            AddConcurrentRule(lAction, TPGEnabled.None, lToBeExecuted, lNotBeExecuted);
         }
 
         #region Action
@@ -346,15 +346,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         #region Event
         public override object ExecuteInUI(object aObject, object bObject)
         {
-            object rtn = null;
             if (aObject is TCommandWithCallerID)
             {
                 ExecuteInUIToUserControl((TCommandWithCallerID)aObject, bObject);
             }
             else if (aObject is TMgrPlanGuideControllerAction)
             {
-                TMgrPlanGuideControllerAction e = (TMgrPlanGuideControllerAction)aObject;
-                switch (e)
+                TMgrPlanGuideControllerAction action = (TMgrPlanGuideControllerAction)aObject;
+                switch (action)
                 {
                     case TMgrPlanGuideControllerAction.CloseAll_Request:
                         Action_Broadcast(aObject, bObject);
@@ -363,14 +362,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         break;
                 }
             }
-            return rtn;
+            return null;
         }
         private void ManagePlanBaseUserControl_Load(object sender, EventArgs e)
         {
             if ((!base.DesignMode) && (LicenseManager.UsageMode != LicenseUsageMode.Designtime))
             {
             InitializeController();
-            ucMain.BaseUserControlObj = (BaseUserControl)this;
+            ucMain.BaseUserControlObj = this;
             ucMain.AddUserControlToBase(TMgrPlanGuideMidUIs.MgrPlanGuideMain, ucMain);
             ucMain.SetSessionTabBaseUserControlObj(this);
             Action_Broadcast(TMgrPlanGuideUItoUIAction.BringMidUIToFront, null);
@@ -542,7 +541,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
             foreach (var aObj in aListOfConcurrentSearchObjs)
             {
-                if (((List<Object>)aObj.ConcurrentObj.Action).Contains(TPGProcessing.CheckProgressBar))
+                if (aObj.ConcurrentObj.Action.Contains(TPGProcessing.CheckProgressBar))
                 {
                     flagCheckProgressBar = true;
                     break;

@@ -28,23 +28,22 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private String AttachtoXMLCommand(Object aCommand, String aXML)
         {
-            String result = "";
             XmlDocument doc = null;
-            XmlNode aNode = null;
+            XmlNode node = null;
             if (aXML != "")
             {
                 doc = new XmlDocument();
                 doc.LoadXml(aXML);
-                aNode = doc.DocumentElement;
+                node = doc.DocumentElement;
             }
 
             doc = new XmlDocument();
             XmlElement root = doc.CreateElement(C_Command);
             doc.AppendChild(root);
 
-            TMgrPlanGuideUItoControllerAction tmaCommand = (TMgrPlanGuideUItoControllerAction)aCommand;
-            #region switch (tmaCommand)
-            switch (tmaCommand)
+            TMgrPlanGuideUItoControllerAction action = (TMgrPlanGuideUItoControllerAction)aCommand;
+            #region switch (action)
+            switch (action)
             {
                 case TMgrPlanGuideUItoControllerAction.PGNewSession:
                     root.SetAttribute(C_CommandName, "PGNewSession");
@@ -94,12 +93,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
             #endregion
             root.SetAttribute(C_CommandType, C_CommandSQLSvr);
-            if (aNode != null)
+            if (node != null)
             {
-                root.AppendChild(doc.ImportNode(aNode, true));
+                root.AppendChild(doc.ImportNode(node, true));
             }
-            result = doc.OuterXml;
-            return result;
+            return doc.OuterXml;
         }
 
         public override TSQLTuningBaseCOMWrapper[] ProcessCreateActualCOM()
@@ -129,15 +127,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         }
         public override Object ProcessUIRequest(Object aCommand, Object aMessage)
         {
-            Object result = null;
             TMgrPlanGuideUItoControllerAction action = (TMgrPlanGuideUItoControllerAction)aCommand;
             TBaseLogMessage.SendLog(LogCategory.InfoAnalysis, "ProcessUIRequest -- aCommand = " + action.ToString());
             List<String> lstRtn = null;
 
-            String aPlanGuideXML = new PGSessions((PGSession)aMessage).ToXML(action);
-            String wrapped_aCmdMessage = AttachtoXMLCommand((object)aCommand, aPlanGuideXML);
+            String planGuideXML = new PGSessions((PGSession)aMessage).ToXML(action);
+            String commandXML = AttachtoXMLCommand(aCommand, planGuideXML);
 
-            lstRtn = this.ExecuteInEngine((object)action, aMessage, wrapped_aCmdMessage);
+            lstRtn = this.ExecuteInEngine(action, aMessage, commandXML);
             if (lstRtn.Count <= 0) return null;
 
             foreach (String vLstRtnItem in lstRtn)
@@ -157,15 +154,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         return msg.PGSessionList[0];
                     break;
             }
-            return result;
+            return null;
         }
         public override Object ProcessUIRequest_Dispatcher(Object aCommand, Object aMessage)
         {
-            TMgrPlanGuideUItoControllerAction TMaCmd = (TMgrPlanGuideUItoControllerAction)(((TCommandWithCallerID)aCommand).ActionCommand);
-            TBaseLogMessage.SendLog(LogCategory.InfoAnalysis, "ProcessUIRequest_Dispatcher -- aCommand = " + TMaCmd.ToString());
+            TMgrPlanGuideUItoControllerAction action = (TMgrPlanGuideUItoControllerAction)(((TCommandWithCallerID)aCommand).ActionCommand);
+            TBaseLogMessage.SendLog(LogCategory.InfoAnalysis, "ProcessUIRequest_Dispatcher -- aCommand = " + action.ToString());
 
-            Object result = null;
-            switch (TMaCmd)
+            switch (action)
             {
                 case TMgrPlanGuideUItoControllerAction.PGListPlanGuides:
                     this.PGGetPlanGuideListDispatch(aCommand, (PGSessions)aMessage);
@@ -175,22 +171,22 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     this.PGValidatePlanGuideDispatch(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGImportPlanGuide:
-                    this.PGImportPlanGuid(aCommand, (PGSessions)aMessage);
+                    this.PGImportPlanGuide(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGMigrateAllPlanGuide:
                     this.ProcessUsageStatisticsCollection(aCommand, aMessage);
-                    this.PGMigrateAllPlanGuid(aCommand, (PGSessions)aMessage);
+                    this.PGMigrateAllPlanGuide(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGMigratePlanGuide:
                     this.ProcessUsageStatisticsCollection(aCommand, aMessage);
 
-                    this.PGMigratePlanGuid(aCommand, (PGSessions)aMessage);
+                    this.PGMigratePlanGuide(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGExportAllPlanGuides:
-                    this.PGExportAllPlanGuid(aCommand, (PGSessions)aMessage);
+                    this.PGExportAllPlanGuide(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGExportPlanGuide:
-                    this.PGExportPlanGuid(aCommand, (PGSessions)aMessage);
+                    this.PGExportPlanGuide(aCommand, (PGSessions)aMessage);
                     break;
                 case TMgrPlanGuideUItoControllerAction.PGDeletePlanGuide:
                 case TMgrPlanGuideUItoControllerAction.PGDeleteAllPlanGuides:
@@ -214,17 +210,16 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     this.PGDisablePlanGuide(aCommand, (PGSessions)aMessage);
                     break;
             }
-            return result;
+            return null;
         }
 
         public override Object ProcessControllerRequest(Object aCommand, Object aMessage)
         {
-            Object result = null;
             WorkflowControllerCommandType cmd = (WorkflowControllerCommandType)aCommand;
             switch (cmd)
             {
                 case WorkflowControllerCommandType.OptimizeSQL_SQLRewrite_SQLTuning:
-                    this.ExecuteInUI((object)TMgrPlanGuideControllerAction.CloseAll_Request, null);
+                    this.ExecuteInUI(TMgrPlanGuideControllerAction.CloseAll_Request, null);
                     break;
                 case WorkflowControllerCommandType.QueryTuningSrv_AllowKillRequested:
                     return new WFSProgramTerminate()
@@ -234,7 +229,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         AllowedToTerminate = !this.IsAnyJobInProcessing_BaseController
                     };
                 case WorkflowControllerCommandType.QueryTuningSrv_KeepMachineAwake:
-                    this.ExecuteInEngine((object)cmd, aMessage, (string)aMessage);
+                    this.ExecuteInEngine(cmd, aMessage, (string)aMessage);
                     break;
                 case WorkflowControllerCommandType.DBInfoAnalysisFromController:
                     this.ExecuteInControllerImmediately(TMessageLocation.UIController, UIControllerCommandType.Controller_To_UI_UpdateActiveTab, null);
@@ -244,20 +239,17 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     WFSOpenPGInMgrPGs wfs = (WFSOpenPGInMgrPGs)aMessage;
                     return base.ExecuteInUI(new TCommandWithCallerID(TMgrPlanGuideControllerAction.PGWorkflowCreateNewSessionAndThenGetPGDetail, TMgrPlanGuideMidUIs.MgrPlanGuideSessionTab), wfs);
             }
-            return result;
+            return null;
         }
 
         public override Object ProcessBroadcastRequest(Object aCommand, Object aMessage)
         {
-            Object result = null;
-            return result;
+            return null;
         }
         public override String ProcessGetXML(Object aCommand, object aMessage, TGetXMLType aGetXMLType)
         {
-            String result = "";
             TMgrPlanGuideUItoControllerAction action = (TMgrPlanGuideUItoControllerAction)((TCommandWithCallerID)aCommand).ActionCommand;
-            result = AttachtoXMLCommand((object)action, ((PGSessions)aMessage).ToXML(action));
-            return result;
+            return AttachtoXMLCommand(action, ((PGSessions)aMessage).ToXML(action));
         }
         public override String ProcessEngineRequest(Object aCommand, Object aMessageSend, String aMessageReturn)
         {
@@ -354,62 +346,62 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         private void PGGetPlanGuideListDispatch(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
         private void PGValidatePlanGuideDispatch(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
-        private void PGExportPlanGuid(Object aCommand, PGSessions aGroup)
+        private void PGExportPlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
         private void PGDisablePlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
         private void PGEnablePlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
         private void PGDeletePlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
-        private void PGExportAllPlanGuid(Object aCommand, PGSessions aGroup)
+        private void PGExportAllPlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
-        private void PGMigratePlanGuid(Object aCommand, PGSessions aGroup)
+        private void PGMigratePlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
-        private void PGMigrateAllPlanGuid(Object aCommand, PGSessions aGroup)
+        private void PGMigrateAllPlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
-        private void PGImportPlanGuid(Object aCommand, PGSessions aGroup)
+        private void PGImportPlanGuide(Object aCommand, PGSessions aGroup)
         {
             String[] action = { "" };
-            Object[] a_Command = { aCommand };
-            this.ExecuteInDispatcher(action, a_Command, new object[] { aGroup }, false);
+            Object[] commands = { aCommand };
+            this.ExecuteInDispatcher(action, commands, new object[] { aGroup }, false);
         }
 
         private void PGGetPlanGuideListDispatchReturn(Object aCommand, PGSessions aGroupSent, String aXMLreturn)
