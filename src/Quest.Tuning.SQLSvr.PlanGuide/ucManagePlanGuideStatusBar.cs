@@ -33,29 +33,29 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         }
 
-         public void SetDisplayText(TStatusBarID Label, string value)
+         public void SetDisplayText(TStatusBarID aLabelID, string aText)
          {
 
-             switch (Label)
+             switch (aLabelID)
              {
                  case TStatusBarID.First:
-                     lblStatusBarLeftText.Text = value;
+                     lblStatusBarLeftText.Text = aText;
                      lblStatusBarLeftText.Refresh(); //change in client area should call refresh to force repaint
                      break;
                  case TStatusBarID.Second:
-                     lblStatusBarMiddleText.Text = value;
+                     lblStatusBarMiddleText.Text = aText;
                      lblStatusBarMiddleText.Refresh();  //change in client area should call refresh to force repaint
                      break;
                  case TStatusBarID.Third:
-                     lblStatusBarRightText.Text = value;
+                     lblStatusBarRightText.Text = aText;
                      lblStatusBarRightText.Refresh();  //change in client area should call refresh to force repaint                     
                      break;
              }             
         }
 
-         public void SetProgressbarVisible(bool value)
+         public void SetProgressbarVisible(bool aVisible)
          {
-             barMarqueeProgressBar.Visible = value;
+             barMarqueeProgressBar.Visible = aVisible;
              barMarqueeProgressBar.Refresh();
          }
 

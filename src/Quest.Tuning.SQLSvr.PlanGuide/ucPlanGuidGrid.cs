@@ -246,15 +246,15 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         /// <summary>
         /// FillFilterTextCombox
         /// </summary>
-        /// <param name="aFileName">FileName</param>
+        /// <param name="aFieldName">FieldName</param>
         /// <returns></returns>
-        private List<string> FillFilterTextCombox(string aFileName)
+        private List<string> FillFilterTextCombox(string aFieldName)
         {
             List<string> aList = new List<string>();
             if (grdPlanGuide.DataSource != null)
             {
                 BindingList<global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide> aSourceList = (BindingList<global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide>)grdPlanGuide.DataSource;
-                switch (aFileName)
+                switch (aFieldName)
                 {
                     case "CreateDate":
                         foreach (global::Quest.Tuning.SQLSvr.PlanGuide.PlanGuide aPG in aSourceList)
@@ -529,12 +529,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 {
                     if (string.IsNullOrEmpty(aGridFilterStr))
                     {
-                        string aFileNameStr = FGridCaptionFieldName[this.cmbFilter.EditValue.ToString()];
+                        string aFieldName = FGridCaptionFieldName[this.cmbFilter.EditValue.ToString()];
                         StringBuilder aStringBd = new StringBuilder();
                         aStringBd.Append("%");
                         aStringBd.Append(aCondtion);
                         aStringBd.Append("%");
-                        CriteriaOperator aCriteria = new BinaryOperator(aFileNameStr, aStringBd.ToString(), BinaryOperatorType.Like);
+                        CriteriaOperator aCriteria = new BinaryOperator(aFieldName, aStringBd.ToString(), BinaryOperatorType.Like);
                         grdViewPlanGuide.ActiveFilterEnabled = true;
                         grdViewPlanGuide.ActiveFilterString = aCriteria.ToString();
                     }
@@ -622,8 +622,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
             }
             else
             {
-                string aFileName = FGridCaptionFieldName[this.cmbFilter.EditValue.ToString()];
-                List<string> aList = FillFilterTextCombox(aFileName);
+                string aFieldName = FGridCaptionFieldName[this.cmbFilter.EditValue.ToString()];
+                List<string> aList = FillFilterTextCombox(aFieldName);
                 comboxSQLHandle.Properties.Items.Clear();
                 comboxSQLHandle.Properties.Items.AddRange(aList);
             }
@@ -706,17 +706,17 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     return;
                 }
                 //Insert Image to DataCell
-                TPGEnabled aEnable = (TPGEnabled)grdViewPlanGuide.GetRowCellValue(e.RowHandle, grdColIsValid);
+                TPGEnabled aIsValid = (TPGEnabled)grdViewPlanGuide.GetRowCellValue(e.RowHandle, grdColIsValid);
                 Rectangle rcText = e.Bounds;
                 //default no image
                 int aImgIndex = -1;
                 if (aPG != null)
                 {
-                    if (aEnable == TPGEnabled.True && aPG.ValidteStatus == TPlanGuideStatus.Validated)
+                    if (aIsValid == TPGEnabled.True && aPG.ValidteStatus == TPlanGuideStatus.Validated)
                     {
                         aImgIndex = -1;
                     }
-                    else if (aEnable == TPGEnabled.False && aPG.ValidteStatus == TPlanGuideStatus.Validated)
+                    else if (aIsValid == TPGEnabled.False && aPG.ValidteStatus == TPlanGuideStatus.Validated)
                     {
                         aImgIndex = C_NameColumn_Invalid;
                     }
@@ -727,7 +727,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 }
                 if (aImgIndex != -1)
                 {
-                    e.Graphics.DrawImageUnscaled((Image)this.imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
+                    e.Graphics.DrawImageUnscaled(this.imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
                 }
                 //Insert text to DataCell
                 e.DisplayText = string.Empty;
@@ -768,7 +768,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                     }
                     if (aImgIndex != -1)
                     {
-                        e.Graphics.DrawImageUnscaled((Image)this.imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
+                        e.Graphics.DrawImageUnscaled(this.imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
                     }
                     //Insert text to DataCell
                     e.DisplayText = string.Empty;
@@ -816,19 +816,19 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private void grdViewPlanGuide_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
         {
-            PlanGuide aQueryStoreModel = grdViewPlanGuide.GetRow(e.RowHandle) as PlanGuide;
-            if (aQueryStoreModel == null)
+            PlanGuide aPG = grdViewPlanGuide.GetRow(e.RowHandle) as PlanGuide;
+            if (aPG == null)
             {
                 return;
             }
             if (e.Column == grdColCreateDate)
             {
-                e.DisplayText = aQueryStoreModel.CreateDate.ToString();
+                e.DisplayText = aPG.CreateDate.ToString();
                 return;
             }
             if (e.Column == grdColModifyDate)
             {
-                e.DisplayText = aQueryStoreModel.ModifyDate.ToString();
+                e.DisplayText = aPG.ModifyDate.ToString();
             }
         }
 
@@ -892,12 +892,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         GridCellInfo cellInfo = viewInfo.GetGridCellInfo(hi.RowHandle, hi.Column);
                         if (e.ControlMousePosition.X >= cellInfo.Bounds.X && e.ControlMousePosition.X < cellInfo.Bounds.X + C_NameColumn_ImgBounds)
                         {
-                            TPGEnabled aEnable = aPg.IsValid;
-                            if (aEnable == TPGEnabled.True && aPg.ValidteStatus == TPlanGuideStatus.Validated)
+                            TPGEnabled aIsValid = aPg.IsValid;
+                            if (aIsValid == TPGEnabled.True && aPg.ValidteStatus == TPlanGuideStatus.Validated)
                             {
                                 info = null;
                             }
-                            else if (aEnable == TPGEnabled.False && aPg.ValidteStatus == TPlanGuideStatus.Validated)
+                            else if (aIsValid == TPGEnabled.False && aPg.ValidteStatus == TPlanGuideStatus.Validated)
                             {
                                 info = new ToolTipControlInfo(aPg, rsString.ToolTipHintsInvalid);
                             }
@@ -963,11 +963,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         }
 
         /// <summary>
-        /// HightLihtMessageRow
+        /// HighlightMessageRow
         /// </summary>
         /// <param name="oddRowColor">oddRow Color</param>
         /// <param name="evenRowColor">eventRow Color</param>
-        private void HightLihtMessageRow(Color oddRowColor, Color evenRowColor)
+        private void HighlightMessageRow(Color oddRowColor, Color evenRowColor)
         {
             StyleFormatCondition fcEvenColor = new StyleFormatCondition();
             StyleFormatCondition fcOddColor = new StyleFormatCondition();
@@ -989,11 +989,11 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private void repositoryItemPopupMessage_Popup(object sender, EventArgs e)
         {
-            PlanGuide aFstPlanGuide = null;
-            aFstPlanGuide = grdViewPlanGuide.GetFocusedRow() as PlanGuide;
-            if (aFstPlanGuide != null)
+            PlanGuide aFocusedPlanGuide = null;
+            aFocusedPlanGuide = grdViewPlanGuide.GetFocusedRow() as PlanGuide;
+            if (aFocusedPlanGuide != null)
             {
-                gridControlMessage.DataSource = aFstPlanGuide.MessageList;
+                gridControlMessage.DataSource = aFocusedPlanGuide.MessageList;
             }
         }
 
@@ -1025,7 +1025,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                         }
                         if (aImgIndex != -1)
                         {
-                            e.Graphics.DrawImageUnscaled((Image)imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
+                            e.Graphics.DrawImageUnscaled(imgBar.Images[aImgIndex], e.Bounds.Location.X + 2, e.Bounds.Location.Y);
                         }
                     }
                 }
@@ -1059,12 +1059,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         {
             if (e.Button == MouseButtons.Left && e.Column == grdColMessage)
             {
-                PlanGuide aFstPlanGuide = null;
-                aFstPlanGuide = grdViewPlanGuide.GetFocusedRow() as PlanGuide;
-                if (aFstPlanGuide != null && aFstPlanGuide.MessageList.Count > 0)
+                PlanGuide aFocusedPlanGuide = null;
+                aFocusedPlanGuide = grdViewPlanGuide.GetFocusedRow() as PlanGuide;
+                if (aFocusedPlanGuide != null && aFocusedPlanGuide.MessageList.Count > 0)
                 {
                     devExpressPopupContainemessage.Show(this.grdViewPlanGuide, this.grdViewPlanGuide.FocusedRowHandle, e.Column);
-                    gridControlMessage.DataSource = aFstPlanGuide.MessageList;
+                    gridControlMessage.DataSource = aFocusedPlanGuide.MessageList;
                 }
             }
         }
