@@ -34,7 +34,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         private const string C_PlanGuide_Info_Layout = @"ManagePGInfoTreeList.xml";
         private const string C_PopContainMessageLayout = @"PlanGuideDetailInfo_TreeListMessagePopup";
-        private const int C_NameColumn_ErrorMessage = 1;
+        private const int C_ImgIndex_ErrorMessage = 1;
         private const string C_EndEllipsis = "...";
         #endregion
 
@@ -159,8 +159,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
         internal void LoadLayout()
         {
-             ResourceManager lResMan = rsLayout.ResourceManager;            
-             SaveLoadLayout.LoadTreeList(lResMan, treeListPGInfo,C_PlanGuide_Info_Layout);
+             SaveLoadLayout.LoadTreeList(rsLayout.ResourceManager, treeListPGInfo,C_PlanGuide_Info_Layout);
         }
 
         internal void SaveLayout()
@@ -331,13 +330,13 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 }
                 else if ((e.Node ==MessageNode))
                 {
-                    string tmpWarping = TransForm(e.CellValue.ToString());
-                    if (!string.IsNullOrEmpty(tmpWarping))
+                    string lMessageText = TransForm(e.CellValue.ToString());
+                    if (!string.IsNullOrEmpty(lMessageText))
                     {
                         Rectangle lTextBounds = e.Bounds;
                         lTextBounds.X = lTextBounds.X + 3;
                         e.Appearance.ForeColor = Color.Blue;
-                        Size lsizeIn = GetTextSize(tmpWarping, e.Graphics, treeListPGInfo.Font);//188 without ellipsis width
+                        Size lsizeIn = GetTextSize(lMessageText, e.Graphics, treeListPGInfo.Font);//188 without ellipsis width
                         if (lsizeIn.Width > lTextBounds.Width + 40)// 40 is the width of the ellipsis
                         {
                             if (EllipsisWidth == -1)
@@ -345,14 +344,14 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                                 EllipsisWidth = GetTextSize(C_EndEllipsis, e.Graphics, treeListPGInfo.Font).Width;
                             }
                             lTextBounds.Width = lTextBounds.Width - EllipsisWidth;
-                            e.Appearance.DrawString(e.Cache, tmpWarping, lTextBounds);
+                            e.Appearance.DrawString(e.Cache, lMessageText, lTextBounds);
                             lTextBounds.X = lTextBounds.X + lTextBounds.Width;
                             lTextBounds.Width = EllipsisWidth;
                             e.Appearance.DrawString(e.Cache, C_EndEllipsis, lTextBounds);
                         }
                         else
                         {
-                            e.Appearance.DrawString(e.Cache, tmpWarping, lTextBounds);
+                            e.Appearance.DrawString(e.Cache, lMessageText, lTextBounds);
                         }
                         
                         e.Handled = true;
@@ -429,12 +428,12 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             using (frmSyntaxViewer viewWindow = new frmSyntaxViewer())
                             {
                                 this.Cursor = Cursors.Default;
-                                String tmpMsg = "DLL Script - " + FCurrentPlanGuide.ScopeObjectName;
+                                String tmpCaption = "DLL Script - " + FCurrentPlanGuide.ScopeObjectName;
                                 viewWindow.InitBeforePopUp(
                                     FHighlightBackColor,
                                     FHightLightSQL,
                                     tmpPGSession.PlanGuides[0].ScopeObjectScript,
-                                    tmpMsg);
+                                    tmpCaption);
                                 //Hightlight lable's message
                                 viewWindow.SetWarningMessage(string.Format(rsString.HighlighMessage, FCurrentPlanGuide.Name));
                                 viewWindow.ShowDialog();
@@ -502,7 +501,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                             || lPGMessage.Status == TPlanGuideStatus.ExpError
                             || lPGMessage.Status == TPlanGuideStatus.MigError)
                         {
-                            imgIndex = C_NameColumn_ErrorMessage;
+                            imgIndex = C_ImgIndex_ErrorMessage;
                         }
                         else
                         {

@@ -456,8 +456,8 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
 
 
         #region ToolBar Icon
-        private const int hideFilerImg = 16;
-        private const int showFilerImg = 15;
+        private const int hideFilterImg = 16;
+        private const int showFilterImg = 15;
         private const string Showcaption = "Show Filter Panel";
         private const string Hidecaption = "Hide Filter Panel";
         private const string FilterHideCaptionHints = "Hide the Filter Panel";
@@ -473,7 +473,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 btnFilter.Caption = Showcaption;
                 btnFilter.Hint = FilterShowCaptionHints;
                 ucPlanGiudesGrid.FilterCriteriaVisable = false;
-                btnFilter.ImageIndex = showFilerImg;
+                btnFilter.ImageIndex = showFilterImg;
                 Preferrences.TParaMgrPG.Instance.ShowFilterPanel = HideFilterPanelValue;
             }
             else
@@ -481,7 +481,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 btnFilter.Caption = Hidecaption;
                 btnFilter.Hint = FilterHideCaptionHints;
                 ucPlanGiudesGrid.FilterCriteriaVisable = true;
-                btnFilter.ImageIndex = hideFilerImg;
+                btnFilter.ImageIndex = hideFilterImg;
                 Preferrences.TParaMgrPG.Instance.ShowFilterPanel = ShowFilterPanelValue;
             }
 
@@ -678,7 +678,6 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
         public void UpdateAction(bool aValidate, bool aDrop, bool Reflesh, bool aImport, bool aMigrate, bool aExport, bool enable, bool disable)
         {
             int tmpCount = PlanGuidGrid.RowCount;
-            int tmpSelected = PlanGuidGrid.SelectedRowCount;
             btnEnable.Enabled = enable && (tmpCount > 0);
             btnDisable.Enabled = disable && (tmpCount > 0);
             btnValidate.Enabled = aValidate && (tmpCount > 0);
@@ -927,7 +926,7 @@ namespace Quest.Tuning.SQLSvr.PlanGuide
                 case TScopeType.OBJECT:
                     wfsData.DatabaseObjectName = CurrentDisplayPlanGuide.ScopeObjectName;
                     wfsData.DatabaseSchemaName = CurrentDisplayPlanGuide.ScopeSchema;
-                    wfsData.ObjectName = CurrentDisplayPlanGuide.ScopeSchema + "." + CurrentDisplayPlanGuide.ScopeObjectName;
+                    wfsData.ObjectName = CurrentDisplayPlanGuide.ScopeSchema + C_SplitPoint + CurrentDisplayPlanGuide.ScopeObjectName;
                     break;
                 case TScopeType.UNKNOW:
                 case TScopeType.SQL:
