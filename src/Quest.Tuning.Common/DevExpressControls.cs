@@ -187,7 +187,7 @@ namespace Quest.Tuning.Common
                 }
                 else if (tmpChar > 127)
                 {
-                    tmpRtf.Append(@"\u").Append((int)(short)tmpChar).Append('?');
+                    tmpRtf.Append(@"\u").Append((short)tmpChar).Append('?');
                 }
                 else if (tmpChar != '\r')
                 {

@@ -102,12 +102,12 @@ namespace Quest.Tuning.Common
             Apply(tmpLayout, aManager.Bars, b => "Bar:" + b.BarName, (Bar b, XElement e) => b.Visible = Int(e, "Visible", 1) == 1);
             Apply(tmpLayout, aManager.Items, i => i.Name, (BarItem i, XElement e) => i.PaintStyle = (BarItemPaintStyle)Int(e, "PaintStyle", (int)i.PaintStyle));
             // each link to its saved position, the lowest first, so that the links placed before it stay
-            Func<BarItemLink, int> tmpSaved = l => Int(tmpLayout.Elements("Item").FirstOrDefault(e => (string)e.Attribute("Name") == l.Item.Name) ?? new XElement("Item"), "Index", -1);
+            Func<BarItemLink, int> tmpSavedIndex = l => Int(tmpLayout.Elements("Item").FirstOrDefault(e => (string)e.Attribute("Name") == l.Item.Name) ?? new XElement("Item"), "Index", -1);
             foreach (Bar tmpBar in tmpLayout == null ? Enumerable.Empty<Bar>() : aManager.Bars)
             {
-                foreach (BarItemLink tmpLink in tmpBar.ItemLinks.Where(l => tmpSaved(l) >= 0).OrderBy(tmpSaved).ToList())
+                foreach (BarItemLink tmpLink in tmpBar.ItemLinks.Where(l => tmpSavedIndex(l) >= 0).OrderBy(tmpSavedIndex).ToList())
                 {
-                    int tmpIndex = tmpSaved(tmpLink);
+                    int tmpIndex = tmpSavedIndex(tmpLink);
                     if (tmpBar.ItemLinks.IndexOf(tmpLink) != tmpIndex)
                     {
                         tmpBar.RemoveLink(tmpLink);

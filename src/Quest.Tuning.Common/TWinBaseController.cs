@@ -136,8 +136,8 @@ namespace Quest.Tuning.Common
                 throw new InvalidOperationException("The controller has no worker.");
             }
             Interlocked.Increment(ref FJobCount);
-            int queue = Math.Abs(ProcessGetDispatcherQueue(aCommands[0], aMessages[0])) % FQueues.Length;
-            FQueues[queue].Add(() => RunJob(aCommands, aMessages));
+            int queueIndex = Math.Abs(ProcessGetDispatcherQueue(aCommands[0], aMessages[0])) % FQueues.Length;
+            FQueues[queueIndex].Add(() => RunJob(aCommands, aMessages));
         }
 
         private void RunJob(object[] aCommands, object[] aMessages)
