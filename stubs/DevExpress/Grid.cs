@@ -404,7 +404,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private IList FList;
         private readonly List<int> FRows = new List<int>();
         private readonly HashSet<object> FSelected = new HashSet<object>(SameObject.Instance);
-        private int FFocused = GridControl.InvalidRowHandle;
+        private int FFocusedRowHandle = GridControl.InvalidRowHandle;
         private object FFocusedRow;
         private int FAnchor;
         private int FLockCount;
@@ -463,7 +463,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int FocusedRowHandle
         {
-            get { return FFocused; }
+            get { return FFocusedRowHandle; }
             set { FocusRow(value, true); }
         }
 
@@ -537,7 +537,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 tmpShown.Add(FList[tmpIndex]);
             }
             int tmpRemoved = FSelected.RemoveWhere(o => !tmpShown.Contains(o));
-            int tmpFocus = FFocusedRow != null && tmpShown.Contains(FFocusedRow) ? IndexOfRow(FFocusedRow) : Math.Min(Math.Max(FFocused, 0), FRows.Count - 1);
+            int tmpFocus = FFocusedRow != null && tmpShown.Contains(FFocusedRow) ? IndexOfRow(FFocusedRow) : Math.Min(Math.Max(FFocusedRowHandle, 0), FRows.Count - 1);
             GridControl?.RowsChanged();
             FocusRow(FRows.Count == 0 ? GridControl.InvalidRowHandle : tmpFocus, FSelected.Count == 0);
             if (tmpRemoved > 0)
@@ -615,7 +615,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetFocusedRow()
         {
-            return GetRow(FFocused);
+            return GetRow(FFocusedRowHandle);
         }
 
         public int GetDataSourceRowIndex(int rowHandle)
@@ -661,7 +661,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (!OptionsSelection.MultiSelect)
             {
-                return rowHandle == FFocused && IsValidRowHandle(rowHandle);
+                return rowHandle == FFocusedRowHandle && IsValidRowHandle(rowHandle);
             }
             object tmpRow = GetRow(rowHandle);
             return tmpRow != null && FSelected.Contains(tmpRow);
@@ -727,9 +727,9 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 aRowHandle = GridControl.InvalidRowHandle;
             }
-            int tmpPrevious = FFocused;
+            int tmpPrevious = FFocusedRowHandle;
             object tmpPreviousRow = FFocusedRow;
-            FFocused = aRowHandle;
+            FFocusedRowHandle = aRowHandle;
             FFocusedRow = GetRow(aRowHandle);
             if (aRowHandle >= 0)
             {
@@ -743,12 +743,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 SelectionDone(CollectionChangeAction.Refresh, aRowHandle);
             }
             GridControl?.Invalidate();
-            if (tmpPrevious != FFocused || !ReferenceEquals(tmpPreviousRow, FFocusedRow))
+            if (tmpPrevious != FFocusedRowHandle || !ReferenceEquals(tmpPreviousRow, FFocusedRow))
             {
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(tmpPrevious, FFocused));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(tmpPrevious, FFocusedRowHandle));
                 if (!OptionsSelection.MultiSelect)
                 {
-                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, FFocused));
+                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, FFocusedRowHandle));
                 }
             }
         }

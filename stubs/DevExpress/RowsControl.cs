@@ -66,20 +66,20 @@ namespace DevExpress.Utils.Drawing
                     tmpFree += tmpWidths[i];
                 }
             }
-            int tmpLeft = tmpAvailable - tmpFixed;
+            int tmpRemaining = tmpAvailable - tmpFixed;
             int tmpLastFree = -1;
-            for (int i = 0; i < aColumns.Count && tmpFree > 0 && tmpLeft > 0; i++)
+            for (int i = 0; i < aColumns.Count && tmpFree > 0 && tmpRemaining > 0; i++)
             {
                 if (aColumns[i].ColumnMaxWidth <= 0 || tmpWidths[i] < aColumns[i].ColumnMaxWidth)
                 {
                     tmpWidths[i] = Math.Max(10, (int)((long)tmpWidths[i] * (tmpAvailable - tmpFixed) / tmpFree));
-                    tmpLeft -= tmpWidths[i];
+                    tmpRemaining -= tmpWidths[i];
                     tmpLastFree = i;
                 }
             }
             if (tmpLastFree >= 0)
             {
-                tmpWidths[tmpLastFree] = Math.Max(10, tmpWidths[tmpLastFree] + tmpLeft);
+                tmpWidths[tmpLastFree] = Math.Max(10, tmpWidths[tmpLastFree] + tmpRemaining);
             }
             return tmpWidths;
         }

@@ -87,15 +87,15 @@ namespace Quest.Tuning.ProductModules
                 return FWindow.Invoke(new Func<object, object, object>(ProcessControllerRequest), aCommand, aMessage);
             }
             WFSSQLToLab lab = aMessage as WFSSQLToLab;
-            WFSSQLTOPlanControl plan = aMessage as WFSSQLTOPlanControl;
+            WFSSQLTOPlanControl planControl = aMessage as WFSSQLTOPlanControl;
             if (WorkflowControllerCommandType.OptimizeSQL_SQLRewrite_UI.Equals(aCommand) && lab != null)
             {
                 Show("SQL Lab (SQL rewrite)", lab.ConnectionProfile, lab.SetDatabase, "SQL text", lab.SQLText);
             }
-            else if (WorkflowControllerCommandType.OptimizeSQL_PlanControl_UI.Equals(aCommand) && plan != null)
+            else if (WorkflowControllerCommandType.OptimizeSQL_PlanControl_UI.Equals(aCommand) && planControl != null)
             {
-                Show("Plan Control", plan.ConnectionProfile, plan.SetDatabase, "SQL text", plan.SQLText, "Hints", plan.PGHints,
-                    "Scope batch", plan.BatchScript, "Scope object", plan.ObjectName, "Object schema", plan.DatabaseSchemaName, "Object name", plan.DatabaseObjectName);
+                Show("Plan Control", planControl.ConnectionProfile, planControl.SetDatabase, "SQL text", planControl.SQLText, "Hints", planControl.PGHints,
+                    "Scope batch", planControl.BatchScript, "Scope object", planControl.ObjectName, "Object schema", planControl.DatabaseSchemaName, "Object name", planControl.DatabaseObjectName);
             }
             return null;
         }

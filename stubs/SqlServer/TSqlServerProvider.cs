@@ -550,15 +550,15 @@ namespace SqlServerStandIn
 
         private static IEnumerable<XElement[]> Validate(XElement aDb, int aId)
         {
-            XElement g = aDb.Elements("PlanGuide").FirstOrDefault(p => (int)p.Attribute("Id") == aId);
-            if (g == null)
+            XElement lGuide = aDb.Elements("PlanGuide").FirstOrDefault(p => (int)p.Attribute("Id") == aId);
+            if (lGuide == null)
             {
                 return new XElement[0][];
             }
-            XElement lObject = FindObject(aDb, (int?)g.Attribute("ObjectId"));
-            return Check(aDb, (string)g.Attribute("Name"), (string)g.Attribute("ScopeType"), lObject,
-                    lObject == null ? "object ID " + (string)g.Attribute("ObjectId") : lObject.Attribute("Schema").Value + "." + lObject.Attribute("Name").Value,
-                    (string)g.Element("Statement"), (string)g.Element("Batch"), (string)g.Element("Parameters"), (string)g.Element("Hints"))
+            XElement lObject = FindObject(aDb, (int?)lGuide.Attribute("ObjectId"));
+            return Check(aDb, (string)lGuide.Attribute("Name"), (string)lGuide.Attribute("ScopeType"), lObject,
+                    lObject == null ? "object ID " + (string)lGuide.Attribute("ObjectId") : lObject.Attribute("Schema").Value + "." + lObject.Attribute("Name").Value,
+                    (string)lGuide.Element("Statement"), (string)lGuide.Element("Batch"), (string)lGuide.Element("Parameters"), (string)lGuide.Element("Hints"))
                 .Take(1).Select(e => new[] { e });
         }
 
