@@ -92,7 +92,7 @@ namespace Quest.Tuning.SQLSvr.Business.Common
             int lEngine = lRow["EngineEdition"] is DBNull ? 0 : Convert.ToInt32(lRow["EngineEdition"]);
             string lEdition = Convert.ToString(lRow["Edition"]);
             bool lCloud = lEngine == 5 || lEngine == 6;
-            FVersion = lCloud ? DBVersions.SQLAzure : lMajor > 16 ? DBVersions.SQL160
+            FVersion = lCloud ? DBVersions.SQLAzure : lMajor > (int)DBVersions.SQL160 ? DBVersions.SQL160
                 : Enum.IsDefined(typeof(DBVersions), lMajor) ? (DBVersions)lMajor : DBVersions.Unknown;
             FEdition = lCloud ? DBEditions.SQLSvrAzure : lEngine == 4 || lEdition.Contains("Express") ? DBEditions.SQLSvrExpress
                 : lEngine == 3 ? DBEditions.SQLSvrEnterprise : lEngine == 2 ? DBEditions.SQLSvrStandard : DBEditions.Unknown;
